@@ -259,7 +259,7 @@ public class FrogButtonManager : MonoBehaviour
 	
 	public static void RefreshFrogData()
 	{
- 		GlobalSettings.GetFrogAttrs(update: true);
+ 		GlobalSettings.GetFrogAttrs(forceRefresh: true);
 		if (GlobalSettings.frogAttrs.Length != frogsTotal)
 		{
 			Debug.LogError(HelpProof.ErrorUnequal(frogsTotal, GlobalSettings.frogAttrs.Length,

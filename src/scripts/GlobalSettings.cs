@@ -585,7 +585,7 @@ public class GlobalSettings : MonoBehaviour
 	
 	public static bool HasSeenAtleatOneCroc()
 	{
-		return !PlayerPrefs.HasKey("CRIKEY");
+		return PlayerPrefs.HasKey("CRIKEY");
 	}
 	
 	public static bool IsGiftNotificationReminderOn()

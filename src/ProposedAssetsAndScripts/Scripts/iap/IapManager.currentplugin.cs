@@ -232,8 +232,6 @@ public class IapManager : MonoBehaviour
                 string formattedPrice = productQueries[count].price;
                 float numericPrice = productQueries[count].priceAmountMicros;
                 productInfoList[count] = new ProductInfo(productId, formattedPrice, numericPrice);
-                if (productId.Equals(iapRemoveAds))
-                { removeAds = true; }
             }
             
             StoreRefreshedPrices(productInfoList);

@@ -1,0 +1,37 @@
+// A random index below a count that never repeats the last one, and remembers it
+public class randIndex
+{
+	private HelpMath.RandomIndex index;
+	private int count;
+
+	// The index picked last
+	public int value { get; private set; }
+
+	public randIndex( int count )
+	{
+		this.count = count;
+		index = new HelpMath.RandomIndex( count );
+	}
+
+	// Picks the next random index (not the same as the last)
+	public int next
+	{
+		get
+		{
+			value = index.GetNext();
+			return value;
+		}
+	}
+
+	// Picks this index instead of a random one
+	public int ForcedTo( int forcedIndex )
+	{
+		value = index.ForceTo( forcedIndex );
+		return value;
+	}
+
+	public bool Contains( int queryIndex )
+	{
+		return HelpProof.VerifyIndex( queryIndex, count );
+	}
+}
