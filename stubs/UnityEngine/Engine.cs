@@ -170,7 +170,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void Wake(MonoBehaviour m)
+		internal static void Wake(MonoBehaviour m)
 		{
 			if (m.awoken || m.destroyed || !m.gameObject.activeInHierarchy) return;
 			m.awoken = true;
@@ -326,11 +326,9 @@ namespace UnityEngine
 				}
 			}
 			if (position.HasValue) copyRoot.transform.position = position.Value;
-			foreach (MonoBehaviour m in made) if (m.gameObject.activeInHierarchy) ActiveWake(m);
+			foreach (MonoBehaviour m in made) Engine.Wake(m);
 			return (T)map[original];
 		}
-
-		static void ActiveWake(MonoBehaviour m) { Engine.ActiveChanged(m.gameObject, true); }
 
 		static GameObject CopyTree(Transform t, Transform parent, Dictionary<Object, Object> map, bool isRoot)
 		{
