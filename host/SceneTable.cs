@@ -21,6 +21,10 @@ public static class SceneTable
 			case GlobalSettings.sceneStart:
 				camera.AddComponent<StartScene>();
 				break;
+			case GlobalSettings.sceneGift:
+				// GiftBox never asks for the camera: its own object; its placeholders stand in the 0.5 view
+				new GameObject("GiftBox").AddComponent<GiftBox>();
+				break;
 			default:
 				Engine.Print("SCENE " + scene + " (" + Engine.sceneName + ") is not joined yet: an empty scene");
 				break;

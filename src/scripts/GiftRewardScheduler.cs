@@ -1,8 +1,9 @@
 using UnityEngine;
 using System;
 
-//When the free gift (the gift scene's box) is due. Each gift is scheduled when the last one is opened, after the next of
-//GlobalSettings' intervals (freeGiftAfterIntervalMins, one per gift opened, the last one repeating); the very first at the first check.
+//When the free gift (the gift scene's box) is due, after the next of GlobalSettings' intervals (freeGiftAfterIntervalMins, the
+//last one repeating): the very first comes the first interval after the first check, which schedules it; each next one is
+//scheduled when the last one is opened (GiftBox counts the opened gift first, so the next interval follows).
 //It is also given early once enough games are played since it was scheduled: freeGiftGamesPlayedBeforeShowRange{Secs,Mins,Hours},
 //by how long is still left (under a minute, under an hour, more).
 public static class GiftRewardScheduler

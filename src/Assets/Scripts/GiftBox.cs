@@ -171,6 +171,10 @@ public class GiftBox : MonoBehaviour
 					}
 				}
 			}	
+			else if(currentGiftBoxState == GiftBoxState.PrizeShown)
+			{
+				LeaveGiftScene();
+			}
 		}
 
 		if(currentGiftBoxState == GiftBoxState.Unopened) {
@@ -267,6 +271,20 @@ public class GiftBox : MonoBehaviour
 		
 		
 		currentGiftBoxState = giftBoxState;
+	}
+	
+	// a tap once the prize is shown: back to where the gift was asked for (the menu sets the flag, the game does not)
+	void LeaveGiftScene()
+	{
+		if(GlobalSettings.redirectToMainMenuAfterGiftScene)
+		{
+			GlobalSettings.redirectToMainMenuAfterGiftScene = false;
+			Application.LoadLevel(GlobalSettings.sceneStart);
+		}
+		else
+		{
+			Application.LoadLevel(GlobalSettings.sceneMain);
+		}
 	}
 	
 	void AnimateYouWonDisplay()
