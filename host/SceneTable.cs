@@ -21,6 +21,10 @@ public static class SceneTable
 			case GlobalSettings.sceneStart:
 				camera.AddComponent<StartScene>();
 				break;
+			case GlobalSettings.sceneSettings:
+				camera.GetComponent<Camera>().orthographicSize = 5f;
+				camera.AddComponent<SettingsScript>();
+				break;
 			default:
 				Engine.Print("SCENE " + scene + " (" + Engine.sceneName + ") is not joined yet: an empty scene");
 				break;

@@ -20,6 +20,15 @@ public static class GoogleIABManager
 		if (purchaseSucceededEvent != null) { purchaseSucceededEvent(new GooglePurchase(productId)); }
 	}
 
+	/// <summary> For tests only: the player cancels the purchase of productId in the store's dialog (Google Play's -1005, user cancelled).
+	/// Any purchase of it still waiting for an answer gets this one instead of its failure. </summary>
+	public static void RaisePurchaseCancelled(string productId)
+	{
+		GoogleIAB.AnswerOpenPurchases(productId);
+		UnityEngine.Engine.Print("STORE: purchase of " + productId + " cancelled (raised by a test)");
+		if (purchaseFailedEvent != null) { purchaseFailedEvent("User canceled.", -1005); }
+	}
+
 	/// <summary> For tests only: the store answers that the inventory could not be had. </summary>
 	public static void RaiseQueryInventoryFailed(string error)
 	{

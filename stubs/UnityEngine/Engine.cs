@@ -271,8 +271,11 @@ namespace UnityEngine
 				{
 					if ((Object)f.GetValue(m) == null) f.SetValue(m, Placeholder(m, f.Name, f.FieldType));
 				}
-				else if (f.FieldType.IsArray && Placeable(f.FieldType.GetElementType()) && f.GetValue(m) is Array a)
+				else if (f.FieldType.IsArray && Placeable(f.FieldType.GetElementType()))
 				{
+					// Unity's serializer leaves no array null: one the scene does not fill is empty
+					if (f.GetValue(m) == null) f.SetValue(m, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					Array a = (Array)f.GetValue(m);
 					for (int i = 0; i < a.Length; i++)
 						if ((Object)a.GetValue(i) == null) a.SetValue(Placeholder(m, f.Name + "[" + i + "]", f.FieldType.GetElementType()), i);
 				}

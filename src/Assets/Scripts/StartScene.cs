@@ -167,6 +167,7 @@ public class StartScene : MonoBehaviour
     void Start()
     {
         ServerConfigs.Refresh();
+        GlobalSettings.RefreshSettings();
 
         AdHelper.Initialise();
         AdHelper.LoadInterstisial();

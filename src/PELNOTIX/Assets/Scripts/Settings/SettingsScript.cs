@@ -196,6 +196,7 @@ public class SettingsScript : MonoBehaviour
             else if (buttonHit == this.buttonRemoveAds)
             {
                 // perform in app purchase
+                loadingScreen.Show();
                 GoogleIAB.purchaseProduct(IapManager.iapRemoveAds);
             }
             else if (buttonHit == this.buttonAlerts)
@@ -425,6 +426,7 @@ public class SettingsScript : MonoBehaviour
 
     void ProductListReceived(List<GooglePurchase> products, List<GoogleSkuInfo> productQueries)
     {
+        IapManager.StoreRefreshedIaps(products, productQueries);
         int numProducts = products.Count;
         OnSuccesfulRestorationComplete(numProducts);
     }
