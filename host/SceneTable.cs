@@ -25,6 +25,10 @@ public static class SceneTable
 				// GiftBox never asks for the camera: its own object; its placeholders stand in the 0.5 view
 				new GameObject("GiftBox").AddComponent<GiftBox>();
 				break;
+			case GlobalSettings.sceneSettings:
+				camera.GetComponent<Camera>().orthographicSize = 5f;
+				camera.AddComponent<SettingsScript>();
+				break;
 			default:
 				Engine.Print("SCENE " + scene + " (" + Engine.sceneName + ") is not joined yet: an empty scene");
 				break;
