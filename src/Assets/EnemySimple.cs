@@ -120,7 +120,7 @@ public abstract class EnemySimple : MonoBehaviour
 	
 	protected void PlaySound() 
 	{	
-		if (GlobalSettings.soundEnabled && soundDisabled && soundEffectVerified)
+		if (GlobalSettings.soundEnabled && soundEnabled && soundEffectVerified)
 		{
 			soundEffect.GetComponent<AudioSource>().Play();
 		}

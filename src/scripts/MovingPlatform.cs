@@ -130,7 +130,7 @@ public class MovingPlatform : Platform
 			platformMoveVector = new Vector3(0, 0f, 0);
 			GetComponent<Renderer>().material = dropPlatformMaterial;
 		}
-		else if (platformType == Platform.PlatformType.PLATFORM_STANDARD)
+		else if (platformType == Platform.PlatformType.PLATFORM_NONE)
 		{
 			platformMoveVector = new Vector3(0, 0, 0);
 		}

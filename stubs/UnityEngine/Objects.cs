@@ -250,6 +250,8 @@ namespace UnityEngine
 		}
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
 		public void Apply() { }
+		/// <summary>Reads the screen into the texture: nothing is drawn here, so it stays blank.</summary>
+		public void ReadPixels(Rect source, int destX, int destY) { }
 		public byte[] EncodeToPNG() { return new byte[0]; }
 	}
 

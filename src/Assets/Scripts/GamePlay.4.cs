@@ -1,8 +1,5 @@
-using Raldebex.Audio;
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 
 
 public partial class GamePlay : MonoBehaviour

@@ -1,11 +1,5 @@
 using UnityEngine;
 using System;
-using PlayFab;
-using PlayFab.Events;
-using PlayFab.ClientModels;
-using UnityEngine.Advertisements;
-using GameAnalyticsSDK;
-using Google2u;
 
 public partial class GamePlay : MonoBehaviour 
 {
