@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // The shop's drag-to-scroll state. It reads the drag from the input itself, once a frame, whenever it is asked,
-// so that the frog list follows the finger (FrogButtonManager.scrollMax world units make the whole scroll).
+// so that the frog list follows the finger (FrogButtonManager.scrollMax world units make the whole scroll: negative,
+// as the list runs downwards).
 public static class ScrolledInput
 {
 	private const float scrollStartDistance = 0.03f; // of the screen's height, before a press counts as a scroll
@@ -69,7 +70,7 @@ public static class ScrolledInput
 			{
 				scrolled = true;
 			}
-			if (scrolled && FrogButtonManager.scrollMax > 0 && Camera.main != null)
+			if (scrolled && FrogButtonManager.scrollMax != 0 && Camera.main != null)
 			{
 				float draggedWorld = dragged * 2 * Camera.main.orthographicSize;
 				scrollPercent = Mathf.Clamp01(pressPercent - draggedWorld / FrogButtonManager.scrollMax);

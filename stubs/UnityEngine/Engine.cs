@@ -43,6 +43,8 @@ namespace UnityEngine
 		/// <summary>Everything back to a new run: no objects, empty prefs, time zero.</summary>
 		public static void Reset(string prefsFile = null)
 		{
+			// torn down as on quitting, so that scripts let go of the static events they joined
+			foreach (GameObject o in objects.Where(o => o.transform.parent == null && !o.destroyed).ToList()) Destroy(o);
 			foreach (GameObject o in objects.ToList()) o.destroyed = true;
 			objects.Clear(); scripts.Clear(); coroutines.Clear(); pendingAwake.Clear(); nextFrame.Clear(); touching.Clear();
 			openedUrls.Clear(); errors.Clear();

@@ -308,7 +308,9 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text { get; set; } = "";
+		string text_ = "";
+		/// <summary>As in Unity, null sets an empty text.</summary>
+		public string text { get { return text_; } set { text_ = value ?? ""; } }
 		public Color color { get; set; } = Color.white;
 		internal override void CopyTo(Component copy) { ((TextMesh)copy).text = text; ((TextMesh)copy).color = color; }
 	}

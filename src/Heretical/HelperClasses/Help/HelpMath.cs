@@ -339,12 +339,12 @@ public static class HelpMath
 
     #region Grids and Enums
     /// <summary><para>
-    /// Returns the grid position (column x, row y) of an index in a grid filled row by row.</para></summary>
-    /// <param name="index">Index.</param>
+    /// Returns the grid position (column x, row y, from 0) of a place counted from 1 in a grid filled row by row: 1 is (0, 0).</para></summary>
+    /// <param name="number">Place in the grid, counted from 1.</param>
     /// <param name="perRow">Items per row.</param>
-    public static IntPair ToGrid(int index, int perRow)
+    public static IntPair ToGrid(int number, int perRow)
     {
-        return new IntPair(index % perRow, index / perRow);
+        return new IntPair((number - 1) % perRow, (number - 1) / perRow);
     }
 
     /// <summary><para>
