@@ -21,6 +21,9 @@ public static class SceneTable
 			case GlobalSettings.sceneStart:
 				camera.AddComponent<StartScene>();
 				break;
+			case GlobalSettings.sceneMain:
+				GameScene.Build(camera);
+				break;
 			default:
 				Engine.Print("SCENE " + scene + " (" + Engine.sceneName + ") is not joined yet: an empty scene");
 				break;

@@ -111,13 +111,16 @@ namespace UnityEngine
 
 		static void CheckTriggers()
 		{
+			// only pairs where a script could hear of it: pools of objects waiting on one spot need not be compared
 			var live = objects.Where(o => !o.destroyed && o.activeInHierarchy)
 				.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled)
-				.Select(c => (c, b: c.bounds)).OrderBy(p => p.b.min.x).ToList();
+				.Select(c => (c, b: c.bounds, hears: c.gameObject.components.OfType<MonoBehaviour>().Any(m => Find(m.GetType(), "OnTriggerEnter") != null)))
+				.OrderBy(p => p.b.min.x).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count && live[j].b.min.x <= live[i].b.max.x; j++)
 				{
+					if (!live[i].hears && !live[j].hears) continue;
 					if (live[i].c.gameObject == live[j].c.gameObject || !live[i].b.Intersects(live[j].b)) continue;
 					var a = live[i].c; var b = live[j].c;
 					var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);

@@ -279,7 +279,8 @@ namespace UnityEngine
 	{
 		Material shared, instance;
 		public bool enabled { get; set; } = true;
-		public Material sharedMaterial { get { return instance ?? shared; } set { shared = value; instance = null; } }
+		/// <summary>As in a scene, a renderer has a material: a blank one unless one was given.</summary>
+		public Material sharedMaterial { get { return instance ?? shared ?? (shared = new Material()); } set { shared = value; instance = null; } }
 		/// <summary>As in Unity, the first use makes the renderer's own copy of its material.</summary>
 		public Material material
 		{
@@ -310,7 +311,9 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text { get; set; } = "";
+		string text_ = "";
+		/// <summary>No text (null) reads back as empty, as in Unity.</summary>
+		public string text { get { return text_; } set { text_ = value ?? ""; } }
 		public Color color { get; set; } = Color.white;
 		internal override void CopyTo(Component copy) { ((TextMesh)copy).text = text; ((TextMesh)copy).color = color; }
 	}

@@ -124,6 +124,7 @@ public partial class GamePlay : MonoBehaviour
                     currentBackgroundAnimator[bgIndex].UpdateAnimation();
                 }
             }
+            lastPlayerPosX = currentMovementInMetres;
         }
         float partyScrollAmount = backgroundScrollAmount;
         partyAnimator.UpdatePositionAndAnimation(partyScrollAmount);

@@ -136,6 +136,7 @@ public partial class GamePlay : MonoBehaviour {
 		Helpers.ShowItem( groundBuildingSliceMasterRHS.transform );
 		Helpers.ShowItem( startPlatformCity );
 		playerFrog.transform.position = new Vector3(3.02531f, 2.05f, -0.1f);
+		startPlayerPosX = playerFrog.position.x;
 		
 		
 		Helpers.HideItem(chopperMaster.transform);

@@ -1,0 +1,174 @@
+// Scene 2, the game, as its scene file would hold it: GamePlay on the main camera (its buttons and texts
+// are blank placeholders that move with the camera), the frog with its PlayerScript, the cop car, and the
+// masters (prefabs) that GamePlay clones into its pools. The masters sit under an inactive parent, as
+// prefabs are no live objects: they neither update nor collide, while their clones play.
+// Heights are those GamePlay's numbers imply: the frog starts at y 2.05, sits 0.825 over a rafter
+// (rafters at y 0 to 0.9), 1.3 over a building slice, 1.59 under a park slice (the park shark's ground
+// is below -0.85), 2.07 under a lake slice whose water ends 3 over it; the street fence is below them all.
+using UnityEngine;
+
+public static class GameScene
+{
+	public const float sliceWidth = 3f;    // ground1SliceWidth: a rafter a jump away (a jump flies 2.5)
+	public const float cameraSize = 3f;     // the camera shows 10.7 x 6 units, less than a backplane (13.9)
+	static readonly Vector3 frogBox = new Vector3(0.6f, 0.8f, 0.5f);
+	const float offstage = -50f;            // where the masters wait, left of the start, never reached
+
+	public static GamePlay Build(GameObject camera)
+	{
+		camera.GetComponent<Camera>().orthographicSize = cameraSize;
+		camera.transform.position = new Vector3(4.02531f, 0.7f, -10f);   // the frog (x 3.03) + 1, as UpdateCamera keeps it
+		GamePlay game = camera.AddComponent<GamePlay>();
+
+		var prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		Transform p = prefabs.transform;
+
+		GameObject slice = Art("GroundSlice", p, "Untagged", new Vector3(offstage, -2f, 0));
+		slice.transform.localScale = new Vector3(sliceWidth, 1, 1);
+		Box(Art("Fence", slice.transform, "Fence", Vector3.zero), Vector3.zero, new Vector3(1, 0.4f, 1));
+		Replace(ref game.groundCityFenceMaster, slice.transform);
+
+		Replace(ref game.groundBuildingSliceMaster, Building<Ground>(p, "Building", 0f, false));
+		Replace(ref game.groundBuildingSliceMasterLHS, Building<Ground>(p, "BuildingLeft", 0f, true));
+		Replace(ref game.groundBuildingSliceMasterRHS, Building<Ground>(p, "BuildingRight", 0f, false));
+		Replace(ref game.shortBuildingSliceMaster, Building<ShortBuildingGround>(p, "ShortBuilding", -0.5f, false));
+		Replace(ref game.shortBuildingSliceMasterLHS, Building<ShortBuildingGround>(p, "ShortBuildingLeft", -0.5f, true));
+		Replace(ref game.shortBuildingSliceMasterRHS, Building<ShortBuildingGround>(p, "ShortBuildingRight", -0.5f, false));
+
+		const float park = 0.39f, lake = -3f;
+		ParkGround parkSlice = Prefab<ParkGround>(p, "Park", "Land", park, new Vector3(0, -2.18f, 0), new Vector3(sliceWidth, 0.4f, 1));
+		Art("TreeA", parkSlice.transform, "Untagged", new Vector3(0, 0.5f, 0));
+		Art("TreeB", parkSlice.transform, "Untagged", new Vector3(0, 0.5f, 0));
+		Replace(ref game.parkGroundSliceMaster, parkSlice);
+		Replace(ref game.parkGroundSliceMasterLHS, Prefab<ParkGround>(p, "ParkLeft", "Land", park, new Vector3(0, -2.18f, 0), new Vector3(sliceWidth, 0.4f, 1)));
+		ParkGround parkEnd = Prefab<ParkGround>(p, "ParkRight", "Land", park, new Vector3(0, -2.18f, 0), new Vector3(sliceWidth, 0.4f, 1));
+		Box(Art("WallEnd", parkEnd.transform, "WallEnd", new Vector3(1.4f, -1.9f, 0)), Vector3.zero, new Vector3(0.2f, 1, 1));
+		Replace(ref game.parkGroundSliceMasterRHS, parkEnd);
+
+		Replace(ref game.lakeGroundSliceMaster, Prefab<LakeGround>(p, "Lake", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1)));
+		Replace(ref game.lakeGroundSliceMasterLHS, Prefab<LakeGround>(p, "LakeLeft", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1)));
+		LakeGround lakeEnd = Prefab<LakeGround>(p, "LakeRight", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1));
+		Box(Art("LakePipeSuction", lakeEnd.transform, "LakePipeSuction", new Vector3(0.5f, 0, 0)), Vector3.zero, new Vector3(1, 7, 1));
+		Box(Art("LakeEnd", lakeEnd.transform, "LakeEnd", new Vector3(-1.4f, 0, 0)), Vector3.zero, new Vector3(0.2f, 7, 1));
+		Replace(ref game.lakeGroundSliceMasterRHS, lakeEnd);
+
+		Replace(ref game.rafterMaster, Prefab<Rafter>(p, "Rafter", "Rafter", 0, new Vector3(0, 0.2f, 0), new Vector3(1.6f, 0.5f, 1)));
+		Replace(ref game.flyMaster, Prefab<Fly>(p, "Fly", "Fly", 0, Vector3.zero, new Vector3(0.4f, 0.4f, 1)));
+		Replace(ref game.letterMaster, Prefab<Letter>(p, "Letter", "Letter", 0, Vector3.zero, new Vector3(0.5f, 0.5f, 1)));
+		Replace(ref game.chopperMaster, Prefab<Chopper>(p, "Chopper", "Chopper", 0, Vector3.zero, new Vector3(1.2f, 0.8f, 1)));
+		Replace(ref game.steamMaster, Prefab<Steam>(p, "Steam", "Steam", 0, Vector3.zero, new Vector3(0.6f, 1.2f, 1)));
+		SteamPipe pipe = Prefab<SteamPipe>(p, "SteamPipe", "PipeEntry", 0, new Vector3(0, 0.3f, 0), new Vector3(0.8f, 0.2f, 1));
+		pipe.steamPipeFireCollider.tag = "Fire";
+		pipe.steamPipeFireCollider.GetComponent<Collider>().enabled = true;
+		pipe.steamPipeFireCollider.localScale = new Vector3(0.8f, 0.5f, 1);
+		Replace(ref game.steamPipeMaster, pipe);
+		Replace(ref game.boostMaster, Prefab<Boost>(p, "Boost", "Untagged", 0, Vector3.zero, new Vector3(1f, 0.4f, 1)));
+		Replace(ref game.fireMaster, Prefab<Fire>(p, "Fire", "Fire", 0, Vector3.zero, new Vector3(0.6f, 0.8f, 1)));
+		Replace(ref game.catMaster, Prefab<Cat>(p, "Cat", "Cat", 0, Vector3.zero, new Vector3(0.8f, 0.8f, 1)));
+		Replace(ref game.crocMaster, Prefab<Croc>(p, "Croc", "Croc", 0, Vector3.zero, new Vector3(1.6f, 0.6f, 1)));
+		Replace(ref game.snakeMaster, Prefab<Snake>(p, "Snake", "Snake", 0, Vector3.zero, new Vector3(0.8f, 0.5f, 1)));
+		Replace(ref game.crabMaster, Prefab<Crab>(p, "Crab", "Crab", 0, Vector3.zero, new Vector3(0.6f, 0.4f, 1)));
+		Replace(ref game.spiderMaster, Prefab<Spider>(p, "Spider", "Spider", 0, Vector3.zero, new Vector3(0.5f, 0.5f, 1)));
+		Replace(ref game.squidMaster, Prefab<Squid>(p, "Squid", "Squid", 0, Vector3.zero, new Vector3(0.6f, 0.8f, 1)));
+		ParkShark shark = Prefab<ParkShark>(p, "ParkShark", "Shark", 0, Vector3.zero, new Vector3(1.2f, 0.6f, 1));
+		GameObject sharkFront = Art("SharkCollider", shark.transform, "Untagged", new Vector3(0.6f, 0, 0));
+		Box(sharkFront, Vector3.zero, new Vector3(0.2f, 0.6f, 1));
+		Replace(ref sharkFront.AddComponent<ParkSharkCollider>().parentSharksScript, shark);
+		Replace(ref game.parkSharkMaster, shark);
+
+		// the frog, with the collider on the right of its head that some frogs have
+		var frog = new GameObject("playerFrog") { tag = "Player" };
+		frog.AddComponent<MeshRenderer>();
+		Box(frog, Vector3.zero, frogBox);
+		PlayerScript player = frog.AddComponent<PlayerScript>();
+		Centre(frog.transform);
+		GameObject head = Art("playerExtraHead", frog.transform, "PlayerExtraHead", new Vector3(0.3f, 0.25f, 0));
+		head.GetComponent<MeshRenderer>().enabled = false;
+		Box(head, Vector3.zero, new Vector3(0.3f, 0.3f, 0.5f));
+		Replace(ref head.AddComponent<PlayerExtraHeadCollider>().thePlayerScript, player);
+		Replace(ref game.playerFrog, frog.transform);
+		// what the frog touched: none yet (OnTriggerEnter sets them)
+		Replace(ref player.hitCatObject, null);
+		Replace(ref player.hitLakePipeSuctionObject, null);
+		Replace(ref player.hitSharkMouthObject, null);
+		Replace(ref player.hitLetterObject, null);
+		Replace(ref player.hitGroundObject, null);
+		Replace(ref player.hitRafterObject, null);
+		Replace(ref player.hitPipeObject, null);
+		Replace(ref player.hitGemObject, null);
+
+		// the cop car drives along the street, under the parks; its bullet flies 6 up
+		var car = new GameObject("copCar") { tag = "CopCar" };
+		car.AddComponent<MeshRenderer>();
+		Box(car, Vector3.zero, new Vector3(1.6f, 0.7f, 1));
+		CopCar cop = car.AddComponent<CopCar>();
+		Centre(car.transform);
+		cop.bulletTransform.tag = "Bullet";
+		cop.bulletTransform.GetComponent<Collider>().enabled = true;
+		cop.bulletTransform.localScale = new Vector3(0.3f, 0.3f, 1);
+		car.transform.position = new Vector3(-4f, -2.3f, 0);
+		Replace(ref game.copCarGameObject, car.transform);
+
+		// the platform the frog starts on stays where the frog starts
+		game.startPlatformCity.SetParent(null);
+		game.startPlatformCity.position = new Vector3(3.02531f, 1.45f, 0);
+		return game;
+	}
+
+	static T Building<T>(Transform prefabs, string name, float y, bool wallOnLeft) where T : Ground
+	{
+		T building = Prefab<T>(prefabs, name, "Land", y, new Vector3(0, 0.7f, 0), new Vector3(sliceWidth, 0.4f, 1));
+		if (wallOnLeft)
+		{
+			Box(Art("Wall", building.transform, "Wall", new Vector3(-1.45f, -1.2f, 0)), Vector3.zero, new Vector3(0.1f, 3.4f, 1));
+		}
+		return building;
+	}
+
+	/// <summary>A master: its script on a drawn object with a box collider, waiting off stage under the inactive parent.</summary>
+	static T Prefab<T>(Transform prefabs, string name, string tag, float y, Vector3 boxCentre, Vector3 boxSize) where T : Component
+	{
+		GameObject go = Art(name, prefabs, tag, Vector3.zero);
+		Box(go, boxCentre, boxSize);
+		T script = go.AddComponent<T>();
+		Centre(go.transform);
+		go.transform.position = new Vector3(offstage, y, 0);
+		return script;
+	}
+
+	static GameObject Art(string name, Transform parent, string tag, Vector3 localPosition)
+	{
+		var go = new GameObject(name) { tag = tag };
+		go.transform.SetParent(parent, false);
+		go.transform.localPosition = localPosition;
+		go.AddComponent<MeshRenderer>();
+		return go;
+	}
+
+	static void Box(GameObject go, Vector3 centre, Vector3 size)
+	{
+		BoxCollider box = go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
+		box.center = centre;
+		box.size = size;
+	}
+
+	/// <summary>The script's blank frames and sounds are art: they stand where the object stands, and touch nothing.</summary>
+	static void Centre(Transform owner)
+	{
+		foreach (Transform child in owner)
+		{
+			if (!child.gameObject.isPlaceholder) continue;
+			child.localPosition = Vector3.zero;
+			child.GetComponent<Collider>().enabled = false;
+		}
+	}
+
+	/// <summary>Gives a serialized field the scene's object, in place of the blank placeholder it got.</summary>
+	static void Replace<T>(ref T field, T value) where T : Object
+	{
+		GameObject placeholder = field as GameObject ?? (field as Component)?.gameObject;
+		if (placeholder != null && placeholder.isPlaceholder) Object.Destroy(placeholder);
+		field = value;
+	}
+}
