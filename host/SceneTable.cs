@@ -21,6 +21,9 @@ public static class SceneTable
 			case GlobalSettings.sceneStart:
 				camera.AddComponent<StartScene>();
 				break;
+			case GlobalSettings.sceneMain:
+				GameScene.Build(camera);
+				break;
 			case GlobalSettings.sceneShop:
 				Shop(camera);
 				break;
