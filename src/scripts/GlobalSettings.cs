@@ -187,10 +187,10 @@ public class GlobalSettings : MonoBehaviour
 		//Do after iap constants imported
 		IapManager.OnRefreshServerParameters();
 		
-		FrogSaleOfferManager.inGameDirectPurchasesEnabled = ServerConfigs.GetBoolFromPlayerPrefs(FrogSaleOfferManager.inGameDirectPurchasesEnabled, "inGameDirectPurchasesEnabled");
-		FrogSaleOfferManager.gamesBeforeFirstFrogSaleOffer = ServerConfigs.GetIntFromPlayerPrefs(FrogSaleOfferManager.gamesBeforeFirstFrogSaleOffer, "gamesBeforeFirstFrogSaleOffer");
-		FrogSaleOfferManager.gamesBetweenFrogSaleOffersMin = ServerConfigs.GetIntFromPlayerPrefs(FrogSaleOfferManager.gamesBetweenFrogSaleOffersMin, "gamesBetweenFrogSaleOffersMin");
-		FrogSaleOfferManager.gamesBetweenFrogSaleOffersMax = ServerConfigs.GetIntFromPlayerPrefs(FrogSaleOfferManager.gamesBetweenFrogSaleOffersMax, "gamesBetweenFrogSaleOffersMax");
+		FrogSaleOfferManager.inGameDirectPurchasesEnabled = ServerConfigs.GetBoolFromPlayerPrefs(inGameDirectPurchasesEnabled, "inGameDirectPurchasesEnabled");
+		FrogSaleOfferManager.gamesBeforeFirstFrogSaleOffer = ServerConfigs.GetIntFromPlayerPrefs(gamesBeforeFirstFrogSaleOffer, "gamesBeforeFirstFrogSaleOffer");
+		FrogSaleOfferManager.gamesBetweenFrogSaleOffersMin = ServerConfigs.GetIntFromPlayerPrefs(gamesBetweenFrogSaleOffersMin, "gamesBetweenFrogSaleOffersMin");
+		FrogSaleOfferManager.gamesBetweenFrogSaleOffersMax = ServerConfigs.GetIntFromPlayerPrefs(gamesBetweenFrogSaleOffersMax, "gamesBetweenFrogSaleOffersMax");
 		
 		enableRateAppFlyPurchase = ServerConfigs.GetIntFromPlayerPrefs(enableRateAppFlyPurchase, "enableRateAppFlyPurchase");
 		

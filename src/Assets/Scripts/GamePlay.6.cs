@@ -5,6 +5,31 @@ using System.Collections.Generic;
 public partial class GamePlay : MonoBehaviour
 {
 	static Vector3 pauseButtonPos = new Vector3(0.9975f, -0.345f, 0.5f);
+
+	private void OnEnable()
+	{
+		GoogleIABManager.queryInventorySucceededEvent += ProductListReceived;
+		GoogleIABManager.queryInventoryFailedEvent += ProductListNotReceived;
+		GoogleIABManager.purchaseSucceededEvent += PurchaseSuccessful;
+		GoogleIABManager.purchaseFailedEvent += PurchaseFailed;
+		Prime31.EtceteraAndroidManager.alertButtonClickedEvent += AlertButtonClicked;
+		IronSourceEvents.onRewardedVideoAdRewardedEvent += RewardedVideoAdRewarded;
+	}
+
+	private void OnDisable()
+	{
+		GoogleIABManager.queryInventorySucceededEvent -= ProductListReceived;
+		GoogleIABManager.queryInventoryFailedEvent -= ProductListNotReceived;
+		GoogleIABManager.purchaseSucceededEvent -= PurchaseSuccessful;
+		GoogleIABManager.purchaseFailedEvent -= PurchaseFailed;
+		Prime31.EtceteraAndroidManager.alertButtonClickedEvent -= AlertButtonClicked;
+		IronSourceEvents.onRewardedVideoAdRewardedEvent -= RewardedVideoAdRewarded;
+	}
+
+	void RewardedVideoAdRewarded(string placement)
+	{
+		RewardForWatchingVideo();
+	}
 	
     private void OnSuccessfulPurchase(string productIdentifier, bool alreadyOwned = false)
     {
