@@ -110,6 +110,33 @@ public static class GameScene
 		car.transform.position = new Vector3(-4f, -2.3f, 0);
 		Replace(ref game.copCarGameObject, car.transform);
 
+		// what shows and hides with something else is its child: text shadows, the end game panel and its
+		// buttons (the pause popup borrows the buttons), the popup's texts (not the frames it shows in turn)
+		Nest(game.scoreText, game.scoreTextShadow);
+		Nest(game.bestScoreText, game.bestScoreTextShadow);
+		Nest(game.gameOverScore3DText, game.gameOverScore3DTextShadow);
+		Nest(game.gameOverBestScore3DText, game.gameOverBestScore3DTextShadow);
+		Nest(game.gameOverScoreFrog, game.gameOverScoreFrogTongue);
+		Nest(game.gameOverParent, game.gameOverScore3DText, game.gameOverBestScore3DText, game.gameOverScoreFrog,
+			game.freeGiftButtonFrame1, game.freeGiftButtonFrame2, game.freeGiftInfoLabel, game.timeToFreeGiftNotificationText,
+			game.earnFliesForAdButtonFrame1, game.earnFliesForAdButtonFrame2, game.fliesEarnedInfoLabel, game.fliesEarnedText,
+			game.rateAppButtonFrame1, game.rateAppButtonFrame2);
+		Nest(game.gameOverShopButtonGroup, game.shopCounterEndgameMenu);
+		Nest(game.gameOverButtonsGroup, game.gameOverOkButton, game.gameOverMenuButton, game.gameOverShopButton,
+			game.gameOverShopButtonFrog, game.gameOverShopButtonGroup, game.gameOverShareSnapButton, game.gameOverLeaderboardButtonAndroid);
+		Nest(game.popupButtonBuyText.transform, game.popupButtonBuyTextShadow.transform);
+		Nest(game.popupGroup, game.popupTextLarge.transform, game.popupTextMystery.transform, game.popupTextDescription.transform,
+			game.popupTextSale.transform, game.popupButtonBuyText.transform, game.popupButtonX, game.popupImagePodiumFrog,
+			game.shopCounterPopupMenu);
+
+		// the secret room, far below the city: the frog drops in by the marker, hops along its floor (the flies
+		// hang 4 to 6 under the marker) and leaves by the exit pipe
+		Room(game.buildingInsideTeleportMarker, new Vector3(-100, -15, 0));
+		Room(game.buildingInsideExitPipe, new Vector3(-86, -20.5f, 0));
+		Room(game.insideGemCollect, new Vector3(-93, -19.5f, 0)).tag = "GemCollect";
+		InsideBuildingGround floor = Art("InsideBuildingFloor", null, "Land", new Vector3(-93, -22.45f, 0)).AddComponent<InsideBuildingGround>();
+		Box(floor.gameObject, new Vector3(0, 1.35f, 0), new Vector3(20, 0.4f, 1));
+
 		// the platform the frog starts on stays where the frog starts
 		game.startPlatformCity.SetParent(null);
 		game.startPlatformCity.position = new Vector3(3.02531f, 1.45f, 0);
@@ -161,6 +188,22 @@ public static class GameScene
 			if (!child.gameObject.isPlaceholder) continue;
 			child.localPosition = Vector3.zero;
 			child.GetComponent<Collider>().enabled = false;
+		}
+	}
+
+	static Transform Room(Transform item, Vector3 position)
+	{
+		item.SetParent(null);
+		item.position = position;
+		return item;
+	}
+
+	static void Nest(Transform parent, params Transform[] children)
+	{
+		foreach (Transform child in children)
+		{
+			child.SetParent(parent);
+			child.localScale = Vector3.one;
 		}
 	}
 

@@ -287,7 +287,7 @@ public partial class GamePlay : MonoBehaviour {
 	public float panDownCameraYOffset = 1f;
 	public float panDownLakeCameraYOffset = 3f;
 	public float cameraPanSpeed = 2f;
-	public float insideBUildingCameraYPos = -20f;
+	public float insideBUildingCameraYPos = -18.5f;
 	#endregion
 
 	#region Background: day, night and the party
