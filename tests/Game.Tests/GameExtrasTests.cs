@@ -1,6 +1,7 @@
 // Scene 2's extras (popups, offers, the online parts): each job through GamePlay as the host builds it, then the
 // rules they rest on.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -27,18 +28,42 @@ public class GameExtrasTests : IDisposable
 			typeof(FrogSaleOfferManager).GetField(f, all).SetValue(null, null);
 	}
 
-	// a game from the menu, after gamesPlayed games of this version
-	static GamePlay Game(int gamesPlayed = 0)
+	// a new launch's game, the tutorial seen, after gamesPlayed games of this version, with the prefs given (key, int)
+	static GamePlay Game(int gamesPlayed = 0, params object[] prefs)
 	{
 		Play.Start();
 		NewLaunch();
+		foreach (string f in new[] { "gamesPlayed", "gamesPlayedThisVersion", "rewardVideosWatchedTotal" })
+			typeof(GlobalSettings).GetField(f, all).SetValue(null, null);
+		GlobalSettings.diedByCatLastGame = GlobalSettings.diedByChopperLastGame = false;
+		PlayerPrefs.SetInt("HSPCT", 1);
 		PlayerPrefs.SetInt(GlobalSettings.version, gamesPlayed);
+		for (int i = 0; i < prefs.Length; i += 2) PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
 		Engine.LoadScene(2);
 		Play.Do("frames 2");
 		return Play.Script<GamePlay>();
 	}
 
-	static void Call(GamePlay game, string method) { typeof(GamePlay).GetMethod(method, all).Invoke(game, null); }
+	// something with the tag given where the frog is
+	static void Hit(string tag)
+	{
+		var thing = new GameObject(tag) { tag = tag };
+		thing.AddComponent<BoxCollider>();
+		if (tag == "Fly") thing.AddComponent<Fly>();
+		thing.transform.position = Play.Script<GamePlay>().playerFrog.position;
+		Play.Do("frames 2");
+	}
+
+	// the round ends (a spider), after a fly eaten if asked, and the end game panel shows
+	static void GameOver(bool eatAFly = false)
+	{
+		if (eatAFly) Hit("Fly");
+		Hit("Spider");
+		Play.Do("frames 120");
+	}
+
+	// the end game button flickers between its two frames: the one showing now
+	static string Showing(string button) { return Play.Shows(button + "1") ? button + "1" : Play.Shows(button + "2") ? button + "2" : null; }
 
 	[Theory]
 	[InlineData(false, "OOPS!")]
@@ -78,18 +103,52 @@ public class GameExtrasTests : IDisposable
 		Assert.Equal(offered, FrogSaleOfferManager.ShouldShowSalePopup());
 	}
 
-	[Fact]
-	public void TheVideoAtGameOverEarnsFlies()
+	[Theory]
+	[InlineData(0, false)]
+	[InlineData(9, true)]    // the tenth video unlocks the video's mystery frog
+	public void TheVideoAtGameOverEarnsFliesAndAtLastItsMysteryFrog(int videosWatched, bool unlocks)
 	{
-		GamePlay game = Game();
+		Game(0, "RVWT", videosWatched);
+		GameOver();
 		int flies = GlobalSettings.GetFlyCount();
-		Call(game, "ShowGameOver");
-		Play.Do("frames 1");
-		string button = Play.Shows("earnFliesForAdButtonFrame1") ? "earnFliesForAdButtonFrame1" : "earnFliesForAdButtonFrame2";
-		Play.Do("tap " + button, "frames 2");
+		Play.Do("tap " + Showing("earnFliesForAdButtonFrame"), "frames 2");
 		Assert.Equal(flies + GlobalSettings.earnFlyForAdsAmount, GlobalSettings.GetFlyCount());
 		Assert.Equal(GlobalSettings.earnFlyForAdsAmount + " FLIES EARNED", Play.Find("fliesEarnedText").GetComponent<TextMesh>().text);
-		Assert.False(Play.Shows("earnFliesForAdButtonFrame1") || Play.Shows("earnFliesForAdButtonFrame2"));
+		Assert.Null(Showing("earnFliesForAdButtonFrame"));
+		Assert.Equal(unlocks, GlobalSettings.IsFrogOwned(48));
+		Assert.Equal(unlocks, Play.Shows("popupTitleSecret"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Theory]
+	[InlineData("GFX_AAG", false, "freeGiftButtonFrame")]              // a gift due comes first
+	[InlineData("none", false, "earnFliesForAdButtonFrame")]           // then the video
+	[InlineData("ARM", true, "rateAppButtonFrame")]                    // no ads: rating the app after a new best
+	[InlineData("ARM", false, "timeToFreeGiftNotificationText")]       // else the time to the next gift
+	public void TheGameOverShowsOneOfferByTheRules(string pref, bool newBest, string shown)
+	{
+		Game(0, pref, 1, "IGPFRAO", GlobalSettings.numberOfGamesBeforeRateAppOffer);
+		GameOver(newBest);
+		Assert.True(Play.Shows(shown) || Showing(shown) != null);
+		Assert.Equal(1, new[] { "freeGiftButtonFrame", "earnFliesForAdButtonFrame", "rateAppButtonFrame" }.Count(b => Showing(b) != null)
+			+ (Play.Shows("timeToFreeGiftNotificationText") ? 1 : 0));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheGiftButtonOpensTheGiftAndRatingOpensTheStoreOnce()
+	{
+		Game(0, "GFX_AAG", 1);
+		GameOver();
+		Play.Do("tap " + Showing("freeGiftButtonFrame"), "frames 2");
+		Assert.Equal(4, Engine.scene);
+
+		Game(0, "ARM", 1, "IGPFRAO", GlobalSettings.numberOfGamesBeforeRateAppOffer);
+		GameOver(true);
+		Play.Do("tap " + Showing("rateAppButtonFrame"), "frames 2");
+		Assert.Contains(GlobalSettings.shareMessageLink, Play.output.ToString());
+		Assert.True(GlobalSettings.HasRatedAppFromInGameOffer());
+		Assert.Null(Showing("rateAppButtonFrame"));
 		Assert.Empty(Engine.errors);
 	}
 }
