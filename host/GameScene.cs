@@ -9,10 +9,10 @@ using UnityEngine;
 
 public static class GameScene
 {
-	public const float sliceWidth = 3f;    // ground1SliceWidth: a rafter a jump away (a jump flies 2.5)
-	public const float cameraSize = 3f;     // the camera shows 10.7 x 6 units, less than a backplane (13.9)
+	const float sliceWidth = 3f;    // ground1SliceWidth: a rafter a jump away (a jump flies 2.5)
+	const float cameraSize = 3f;    // the camera shows 10.7 x 6 units, less than a backplane (13.9)
 	static readonly Vector3 frogBox = new Vector3(0.6f, 0.8f, 0.5f);
-	const float offstage = -50f;            // where the masters wait, left of the start, never reached
+	const float offstage = -50f;    // where the masters wait, left of the start, never reached
 
 	public static GamePlay Build(GameObject camera)
 	{
@@ -129,17 +129,22 @@ public static class GameScene
 			game.popupTextSale.transform, game.popupButtonBuyText.transform, game.popupButtonX, game.popupImagePodiumFrog,
 			game.shopCounterPopupMenu);
 
+		// the mystery frogs' triggers wait off stage until the game places them; the party's is one of its windows
+		Place(game.mysterySkinnyTrigger, new Vector3(offstage, 0, 0));
+		Place(game.mysteryUfoGroupTrigger, new Vector3(offstage, 0, 0));
+		Nest(game.mysteryUfoGroupTrigger, game.mysteryUfoFrameTransforms);
+		Nest(game.partyAnimator.partyWindowsGroup, game.mysteryPartyTrigger);
+
 		// the secret room, far below the city: the frog drops in by the marker, hops along its floor (the flies
 		// hang 4 to 6 under the marker) and leaves by the exit pipe
-		Room(game.buildingInsideTeleportMarker, new Vector3(-100, -15, 0));
-		Room(game.buildingInsideExitPipe, new Vector3(-86, -20.5f, 0));
-		Room(game.insideGemCollect, new Vector3(-93, -19.5f, 0)).tag = "GemCollect";
+		Place(game.buildingInsideTeleportMarker, new Vector3(-100, -15, 0));
+		Place(game.buildingInsideExitPipe, new Vector3(-86, -20.5f, 0));
+		Place(game.insideGemCollect, new Vector3(-93, -19.5f, 0)).tag = "GemCollect";
 		InsideBuildingGround floor = Art("InsideBuildingFloor", null, "Land", new Vector3(-93, -22.45f, 0)).AddComponent<InsideBuildingGround>();
 		Box(floor.gameObject, new Vector3(0, 1.35f, 0), new Vector3(20, 0.4f, 1));
 
 		// the platform the frog starts on stays where the frog starts
-		game.startPlatformCity.SetParent(null);
-		game.startPlatformCity.position = new Vector3(3.02531f, 1.45f, 0);
+		Place(game.startPlatformCity, new Vector3(3.02531f, 1.45f, 0));
 		return game;
 	}
 
@@ -191,7 +196,7 @@ public static class GameScene
 		}
 	}
 
-	static Transform Room(Transform item, Vector3 position)
+	static Transform Place(Transform item, Vector3 position)
 	{
 		item.SetParent(null);
 		item.position = position;
