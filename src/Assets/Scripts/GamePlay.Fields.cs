@@ -454,7 +454,7 @@ public partial class GamePlay : MonoBehaviour {
 	public TextMesh popupTextMystery;
 	public TextMesh popupTextDescription;
 	public string popupTextParachute = "TAP IN THE AIR\nTO OPEN YOUR PARACHUTE";
-	public string popupTextChopper = "WATCH OUT FOR\nTHE CHOPPERS";
+	public string popupTextChopper = "TAP IN THE AIR TO FLOAT\nOVER THE CHOPPERS";
 	public string popupTextCat = "WATCH OUT FOR\nTHE CATS";
 	public Transform popupButtonOk;
 	public Transform popupButtonX;
