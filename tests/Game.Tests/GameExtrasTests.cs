@@ -50,6 +50,7 @@ public class GameExtrasTests : IDisposable
 		var thing = new GameObject(tag) { tag = tag };
 		thing.AddComponent<BoxCollider>();
 		if (tag == "Fly") thing.AddComponent<Fly>();
+		if (tag == "Cat") thing.AddComponent<Cat>();
 		thing.transform.position = Play.Script<GamePlay>().playerFrog.position;
 		Play.Do("frames 2");
 	}
@@ -149,6 +150,26 @@ public class GameExtrasTests : IDisposable
 		Assert.Contains(GlobalSettings.shareMessageLink, Play.output.ToString());
 		Assert.True(GlobalSettings.HasRatedAppFromInGameOffer());
 		Assert.Null(Showing("rateAppButtonFrame"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Theory]
+	[InlineData("Chopper", "popupImageChopper", 25)]
+	[InlineData("Cat", "popupImageCat", 25)]
+	[InlineData("Spider", "popupImageParachute", 0)]   // a beginner who opened no parachute
+	public void TheNextGameAfterADeathShowsItsTipWhichPausesTheRoundTillOk(string death, string tip, int best)
+	{
+		Game(0, "BEST_SCORE", best);
+		Hit(death);
+		Play.Do("frames 120", "tap gameOverOkButton", "frames 2");
+		Assert.True(Play.Shows("popupGroup") && Play.Shows(tip));
+		Vector3 frogAt = Play.Script<GamePlay>().playerFrog.position;
+		Play.Do("tap", "frames 30");
+		Assert.Equal(frogAt, Play.Script<GamePlay>().playerFrog.position);
+		Play.Do("tap popupButtonOk", "frames 2");
+		Assert.False(Play.Shows("popupGroup"));
+		Play.Do("tap", "frames 30");
+		Assert.NotEqual(frogAt, Play.Script<GamePlay>().playerFrog.position);
 		Assert.Empty(Engine.errors);
 	}
 }
