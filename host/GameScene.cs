@@ -134,6 +134,7 @@ public static class GameScene
 		Place(game.mysteryUfoGroupTrigger, new Vector3(offstage, 0, 0));
 		Nest(game.mysteryUfoGroupTrigger, game.mysteryUfoFrameTransforms);
 		Nest(game.partyAnimator.partyWindowsGroup, game.mysteryPartyTrigger);
+		game.mysteryPartyTrigger.gameObject.AddComponent<MeshRenderer>();
 
 		// the secret room, far below the city: the frog drops in by the marker, hops along its floor (the flies
 		// hang 4 to 6 under the marker) and leaves by the exit pipe

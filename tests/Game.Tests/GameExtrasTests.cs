@@ -44,6 +44,8 @@ public class GameExtrasTests : IDisposable
 		return Play.Script<GamePlay>();
 	}
 
+	static void Call(GamePlay game, string method) { typeof(GamePlay).GetMethod(method, all, null, Type.EmptyTypes, null).Invoke(game, null); }
+
 	// something with the tag given where the frog is
 	static void Hit(string tag)
 	{
@@ -170,6 +172,27 @@ public class GameExtrasTests : IDisposable
 		Assert.False(Play.Shows("popupGroup"));
 		Play.Do("tap", "frames 30");
 		Assert.NotEqual(frogAt, Play.Script<GamePlay>().playerFrog.position);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Theory]
+	[InlineData("mysterySkinnyTrigger", 39)]
+	[InlineData("mysteryUfoGroupTrigger", 42)]
+	[InlineData("mysteryPartyTrigger", 57)]
+	public void AMysteryTriggerTappedUnlocksItsFrogOnceWithItsPopup(string trigger, int frog)
+	{
+		GamePlay game = Game();
+		if (frog == 57) Call(game, "StartTheParty");
+		else Play.Find(trigger).transform.position = game.playerFrog.position + new Vector3(2, 1.5f, 0);   // where the game places it
+		Play.Do("frames 2");
+		Assert.True(Play.Shows(trigger));
+		Play.Do("tap " + trigger, "frames 2");
+		Assert.True(GlobalSettings.IsFrogOwned(frog));
+		Assert.True(Play.Shows("popupTitleSecret"));
+		Assert.Equal(GlobalSettings.GetFrogName(frog), Play.Find("popupTextLarge").GetComponent<TextMesh>().text);
+		Play.Do("tap popupButtonOk", "frames 2");
+		if (Play.Shows(trigger)) Play.Do("tap " + trigger, "frames 2");
+		Assert.False(Play.Shows("popupGroup"));
 		Assert.Empty(Engine.errors);
 	}
 }
