@@ -195,4 +195,28 @@ public class GameExtrasTests : IDisposable
 		Assert.False(Play.Shows("popupGroup"));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void EachHoppyLetterCaughtLightsItsMiniLetterAndAllFiveGiveAGem()
+	{
+		GamePlay game = Game();
+		var letters = (Letter[])Play.Get(game, "letterBuffer");
+		var minis = (Letter[])Play.Get(game, "miniLetters");
+		int gems = GlobalSettings.GetGemCount();
+		string caught = "";
+		for (int i = 0; i < 5; i++)
+		{
+			caught += letters[i].GetCurrentCharachter();
+			letters[i].transform.position = game.playerFrog.position;   // the frog reaches it
+			Play.Do("frames 2");
+			Assert.True((bool)Play.Get(minis[i], "letterEnabled"));
+		}
+		Assert.Equal("HOPPY", caught);
+		Assert.Equal(gems + 1, PlayerPrefs.GetInt("MUSIC_VOL"));
+		Assert.Equal(Letter.LetterChar.H, letters[5].GetCurrentCharachter());
+		Assert.All((bool[])Play.Get(game, "currentWordArrayFound"), found => Assert.False(found));
+		Play.Do("frames 180");   // the gift flies up, then the word starts again
+		Assert.All(minis, mini => Assert.False((bool)Play.Get(mini, "letterEnabled")));
+		Assert.Empty(Engine.errors);
+	}
 }
