@@ -219,4 +219,32 @@ public class GameExtrasTests : IDisposable
 		Assert.All(minis, mini => Assert.False((bool)Play.Get(mini, "letterEnabled")));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Theory]
+	[InlineData(false, "PLAY GAMES: signed in as the local player")]
+	[InlineData(true, "PLAY GAMES LEADERBOARD: YOUR_LEADERBOARD_ID: 1")]
+	public void TheGameOverReportsTheScoreAndItsLeaderboardButtonSignsInOrShowsTheBoard(bool signedIn, string printed)
+	{
+		Game();
+		if (signedIn) GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(null);
+		GameOver(true);
+		Assert.Equal(signedIn, GooglePlayGames.PlayGamesPlatform.Instance.ReportedScores.ContainsKey(GlobalSettings.leaderboardID));
+		Play.Do("tap gameOverLeaderboardButtonAndroid", "frames 1");
+		Assert.Contains(printed, Play.output.ToString());
+		Assert.True(GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated());
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void AnAchievementQueuedWhileSignedOutUnlocksAtTheFirstReportSignedIn()
+	{
+		Play.Start();
+		AchievementManager.QueueUnlockCollectedHOPPYAchievement();
+		AchievementManager.ReportQueuedAchievements();
+		Assert.Empty(GooglePlayGames.PlayGamesPlatform.Instance.UnlockedAchievements);
+		GooglePlayGames.PlayGamesPlatform.Instance.Authenticate(null);
+		AchievementManager.ReportQueuedAchievements();
+		Assert.Equal(new[] { "ACHIEVEMENT_ID_COLLECTED_HOPPY" }, GooglePlayGames.PlayGamesPlatform.Instance.UnlockedAchievements);
+		Assert.Equal(1, PlayerPrefs.GetInt("UA_ACHIEVEMENT_ID_COLLECTED_HOPPY"));
+	}
 }

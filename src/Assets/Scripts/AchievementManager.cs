@@ -65,6 +65,9 @@ public class AchievementManager
 
     public static void ReportQueuedAchievements()
     {
+        if (PlayerNotAuthenticated())
+            return;
+
         lock (reportingQueueLock)
         {
             foreach (KeyValuePair<string, bool> achievementReportPair in achievementReportQueue)
