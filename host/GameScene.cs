@@ -66,7 +66,9 @@ public static class GameScene
 		Replace(ref game.boostMaster, Prefab<Boost>(p, "Boost", "Untagged", 0, Vector3.zero, new Vector3(1f, 0.4f, 1)));
 		Replace(ref game.fireMaster, Prefab<Fire>(p, "Fire", "Fire", 0, Vector3.zero, new Vector3(0.6f, 0.8f, 1)));
 		Replace(ref game.catMaster, Prefab<Cat>(p, "Cat", "Cat", 0, Vector3.zero, new Vector3(0.8f, 0.8f, 1)));
-		Replace(ref game.crocMaster, Prefab<Croc>(p, "Croc", "Croc", 0, Vector3.zero, new Vector3(1.6f, 0.6f, 1)));
+		Croc croc = Prefab<Croc>(p, "Croc", "Croc", 0, Vector3.zero, new Vector3(1.6f, 0.6f, 1));
+		Art("FrogInMouth", croc.optionalEatingFrame.transform, "Untagged", Vector3.zero);   // the frog its eating frame shows (GetFoodRenderer)
+		Replace(ref game.crocMaster, croc);
 		Replace(ref game.snakeMaster, Prefab<Snake>(p, "Snake", "Snake", 0, Vector3.zero, new Vector3(0.8f, 0.5f, 1)));
 		Replace(ref game.crabMaster, Prefab<Crab>(p, "Crab", "Crab", 0, Vector3.zero, new Vector3(0.6f, 0.4f, 1)));
 		Replace(ref game.spiderMaster, Prefab<Spider>(p, "Spider", "Spider", 0, Vector3.zero, new Vector3(0.5f, 0.5f, 1)));
@@ -75,6 +77,9 @@ public static class GameScene
 		GameObject sharkFront = Art("SharkCollider", shark.transform, "Untagged", new Vector3(0.6f, 0, 0));
 		Box(sharkFront, Vector3.zero, new Vector3(0.2f, 0.6f, 1));
 		Replace(ref sharkFront.AddComponent<ParkSharkCollider>().parentSharksScript, shark);
+		// its mouth, in front of its body (the frog finds the shark two parents up)
+		GameObject sharkHead = Art("SharkHead", shark.transform, "Untagged", Vector3.zero);
+		Box(Art("SharkMouth", sharkHead.transform, "SharkMouth", new Vector3(0.8f, 0, 0)), Vector3.zero, new Vector3(0.4f, 0.6f, 1));
 		Replace(ref game.parkSharkMaster, shark);
 
 		// the frog, with the collider on the right of its head that some frogs have
@@ -82,6 +87,9 @@ public static class GameScene
 		frog.AddComponent<MeshRenderer>();
 		Box(frog, Vector3.zero, frogBox);
 		PlayerScript player = frog.AddComponent<PlayerScript>();
+		// as many sounds as the frogs' sound tables name (GlobalSettings: the usual catch sound and 14 others, 6 flap sounds)
+		player.catchFlySounds = Sounds(player.catchFlySounds, 15, frog.transform, "catchFlySounds");
+		player.flapSounds = Sounds(player.flapSounds, 6, frog.transform, "flapSounds");
 		Centre(frog.transform);
 		GameObject head = Art("playerExtraHead", frog.transform, "PlayerExtraHead", new Vector3(0.3f, 0.25f, 0));
 		head.GetComponent<MeshRenderer>().enabled = false;
@@ -135,6 +143,19 @@ public static class GameScene
 		Centre(go.transform);
 		go.transform.position = new Vector3(offstage, y, 0);
 		return script;
+	}
+
+	static AudioSource[] Sounds(AudioSource[] sounds, int count, Transform owner, string name)
+	{
+		System.Array.Resize(ref sounds, count);
+		for (int i = 0; i < count; i++)
+		{
+			if (sounds[i] != null) continue;
+			var go = new GameObject(name + "[" + i + "]");
+			go.transform.SetParent(owner, false);
+			sounds[i] = go.AddComponent<AudioSource>();
+		}
+		return sounds;
 	}
 
 	static GameObject Art(string name, Transform parent, string tag, Vector3 localPosition)

@@ -817,7 +817,7 @@ public partial class GamePlay : MonoBehaviour
                 }
                 else
                 {
-                    steamBuffer[i].EnableSteamSounds();
+                    steamBuffer[i].DisableSteamSounds();
                 }
             }
         }
@@ -841,7 +841,7 @@ public partial class GamePlay : MonoBehaviour
                 }
                 else
                 {
-                    spearBuffer[i].EnableSpearSounds();
+                    spearBuffer[i].DisableSpearSounds();
                 }
             }
         }

@@ -18,7 +18,7 @@ public partial class GamePlay : MonoBehaviour {
 				if (catBuffer[i].IsVisible()) {
 					catBuffer[i].EnableCatSounds();
 				} else {
-					catBuffer[i].EnableCatSounds();
+					catBuffer[i].DisableCatSounds();
 				}
 
 				if (!AchievementManager.HasQueuedClearedCatAchievement() && catBuffer[i].IsChasing()) {
