@@ -10,8 +10,6 @@ public class HazardTests
 	/// <summary>A round with the frog given (owned and chosen in the prefs), standing at its start.</summary>
 	static GamePlay StartRound(int frog = 0)
 	{
-		// a new launch: no tip left over from another test's death
-		GlobalSettings.diedByChopperLastGame = GlobalSettings.diedByCatLastGame = GlobalSettings.diedByEelLastGame = false;
 		string prefs = Path.GetTempFileName();
 		File.WriteAllText(prefs, "CCF\tint\t" + frog + "\nCPF" + frog + "\tint\t1\n");
 		Play.Start(2, prefs);

@@ -22,6 +22,8 @@ static class Play
 		GooglePlayGames.PlayGamesPlatform.Instance.Reset();
 		// what a new launch of the app starts with
 		GlobalSettings.frogAttrs = null;
+		GlobalSettings.playerDead = false;
+		GlobalSettings.diedByChopperLastGame = GlobalSettings.diedByCatLastGame = GlobalSettings.diedByEelLastGame = false;
 		typeof(FrogButtonManager).GetProperty("frogDataHasLoadedPreviously").SetValue(null, false);
 		SceneTable.Install();
 		Engine.LoadScene(scene);
