@@ -10,9 +10,10 @@ public class GameExtrasTests : IDisposable
 {
 	const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 
-	// the store's refresh times are kept in memory too: a new launch reads them again from the prefs
+	// the store's refresh times and the server's settings are kept in memory too: a new launch starts without them
 	public void Dispose()
 	{
+		VideoSharingManager.videoSharingEnabled = GlobalSettings.everyplayEnabled;
 		foreach (string f in new[] { "timeOfLastRequest", "timeOfLastRefresh" })
 		{
 			object time = typeof(IapManager).GetField(f, all).GetValue(null);
@@ -246,5 +247,22 @@ public class GameExtrasTests : IDisposable
 		AchievementManager.ReportQueuedAchievements();
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_COLLECTED_HOPPY" }, GooglePlayGames.PlayGamesPlatform.Instance.UnlockedAchievements);
 		Assert.Equal(1, PlayerPrefs.GetInt("UA_ACHIEVEMENT_ID_COLLECTED_HOPPY"));
+	}
+
+	[Theory]
+	[InlineData(0, 4, false)]   // recording is off unless the server turns it on
+	[InlineData(1, 3, false)]   // and waits for the fifth game
+	[InlineData(1, 4, true)]
+	public void RecordingIsOfferedWhenEnabledAndTheRecordedGameEndsReadyToShare(int enabled, int gamesPlayed, bool offered)
+	{
+		GamePlay game = Game(0, "everyplayEnabled", enabled, GlobalSettings.gamesPlayedKey, gamesPlayed);
+		Assert.False(game.gameOverShareSnapButton.gameObject.activeSelf);
+		Assert.Equal(offered, Play.Shows("recordButtonUp"));
+		if (!offered) return;
+		Play.Do("tap recordButtonUp", "frames 1");
+		Assert.True(VideoSharingManager.IsRecording && Play.Shows("recordButtonDown"));
+		GameOver();
+		Assert.True(VideoSharingManager.VideoIsReady && !VideoSharingManager.IsRecording);
+		Assert.Empty(Engine.errors);
 	}
 }
