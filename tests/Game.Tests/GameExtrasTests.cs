@@ -265,4 +265,19 @@ public class GameExtrasTests : IDisposable
 		Assert.True(VideoSharingManager.VideoIsReady && !VideoSharingManager.IsRecording);
 		Assert.Empty(Engine.errors);
 	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]    // owned already: no popup
+	public void TheScubaMaskInACrocsMouthUnlocksItsFrogForACrocProofFrog(bool owned)
+	{
+		GamePlay game = Game(0, "CCF", 56, "CPF56", 1, owned ? "CPF59" : "none", 1);
+		typeof(GamePlay).GetMethod("AddCroc", all).Invoke(game, new object[] { game.playerFrog.position });
+		typeof(GamePlay).GetField("showingScubaInCroc", all).SetValue(game, true);   // the croc's roll came up
+		Play.Do("frames 5");
+		Assert.True(GlobalSettings.IsFrogOwned(59));
+		Assert.Equal(!owned, Play.Shows("popupTitleSecret"));
+		Assert.True(GlobalSettings.playerAlive);
+		Assert.Empty(Engine.errors);
+	}
 }
