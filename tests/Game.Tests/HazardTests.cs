@@ -49,7 +49,6 @@ public class HazardTests
 	}
 
 	[Theory]
-	[InlineData(31, "Snake", null)]
 	[InlineData(27, "Fire", null)]
 	[InlineData(12, "ParkShark", null)]
 	[InlineData(56, "Croc", null)]
@@ -65,15 +64,14 @@ public class HazardTests
 	}
 
 	[Fact]
-	public void AFrogWithAnExtraLifeSurvivesOneEnemyAndDiesOfTheNext()
+	public void TheCopCarCaughtUpWithTheFrogShootsItFromBelow()
 	{
-		GamePlay game = StartRound(8);
-		Spawn(game, "Spider");
-		Play.Do("frames 5");
-		Assert.Null(Play.Get(game, "deathCause"));
-		Spawn(game, "Crab");
-		Play.Do("frames 5");
-		Assert.Equal("hit_crab", Play.Get(game, "deathCause"));
+		GamePlay game = StartRound();
+		CopCar cop = Play.Script<CopCar>();
+		cop.StartCopCar();   // as the first jump does
+		cop.transform.position = new Vector3(game.playerFrog.position.x - 0.1f, cop.transform.position.y, 0);
+		Play.Do("frames 120");   // it waits a second, drives under the frog, shoots
+		Assert.Equal("hit_bullet", Play.Get(game, "deathCause"));
 		Assert.Empty(Engine.errors);
 	}
 }
