@@ -10,6 +10,15 @@ static class Play
 {
 	public static StringWriter output;
 
+	/// <summary>The game tells night by the phone's clock (20:00 to 04:00) and then draws for the night's mystery frogs:
+	/// the tests play at noon, whatever the hour here, so that their draws stay the same.</summary>
+	static Play()
+	{
+		int offset = 12 - System.DateTime.UtcNow.Hour;
+		System.Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset >= 0 ? "-" : "+") + System.Math.Abs(offset));
+		System.TimeZoneInfo.ClearCachedData();
+	}
+
 	/// <summary>A new run from the menu (or the scene given), as on a new phone unless prefs say otherwise.</summary>
 	public static void Start(int scene = 1, string prefsFile = null)
 	{
