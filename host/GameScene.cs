@@ -44,6 +44,8 @@ public static class GameScene
 		Replace(ref game.parkGroundSliceMasterLHS, Prefab<ParkGround>(p, "ParkLeft", "Land", park, new Vector3(0, -2.18f, 0), new Vector3(sliceWidth, 0.4f, 1)));
 		ParkGround parkEnd = Prefab<ParkGround>(p, "ParkRight", "Land", park, new Vector3(0, -2.18f, 0), new Vector3(sliceWidth, 0.4f, 1));
 		Box(Art("WallEnd", parkEnd.transform, "WallEnd", new Vector3(1.4f, -1.9f, 0)), Vector3.zero, new Vector3(0.2f, 1, 1));
+		// the park ends in a fence, higher than a jump from the grass: the boost before it lifts the frog out
+		Box(Art("ParkFence", parkEnd.transform, "ParkFence", new Vector3(1.45f, -1.29f, 0)), Vector3.zero, new Vector3(0.1f, 1.4f, 1));
 		Replace(ref game.parkGroundSliceMasterRHS, parkEnd);
 
 		Replace(ref game.lakeGroundSliceMaster, Prefab<LakeGround>(p, "Lake", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1)));

@@ -74,4 +74,19 @@ public class HazardTests
 		Assert.Equal("hit_bullet", Play.Get(game, "deathCause"));
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void TheParksEndFenceKillsTheFrogInPlaceTheCopCarStopped()
+	{
+		GamePlay game = StartRound();
+		typeof(GamePlay).GetField("groundSegmentsLength", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, 3);
+		typeof(GamePlay).GetField("currentGroundSegment", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, 2);
+		// the park's last slice, its end fence where the frog is
+		Vector3 at = game.playerFrog.position + new Vector3(-1.45f, 1.29f, 0);
+		typeof(GamePlay).GetMethod("AddParkGround", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(game, new object[] { at, true });
+		Play.Do("frames 5");
+		Assert.Equal("fall_in_water", Play.Get(game, "deathCause"));
+		Assert.True((bool)Play.Get(Play.Script<CopCar>(), "paused"));
+		Assert.Empty(Engine.errors);
+	}
 }
