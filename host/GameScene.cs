@@ -18,7 +18,13 @@ public static class GameScene
 	{
 		camera.GetComponent<Camera>().orthographicSize = cameraSize;
 		camera.transform.position = new Vector3(4.02531f, 0.7f, -10f);   // the frog (x 3.03) + 1, as UpdateCamera keeps it
+		// the party's windows scroll with the backplanes, on the camera; the party animator starts before GamePlay,
+		// whose Start may begin a party
+		var party = new GameObject("partyAnimator");
+		party.transform.SetParent(camera.transform, false);
+		PartyAnimator partyAnimator = party.AddComponent<PartyAnimator>();
 		GamePlay game = camera.AddComponent<GamePlay>();
+		Replace(ref game.partyAnimator, partyAnimator);
 
 		var prefabs = new GameObject("Prefabs");
 		prefabs.SetActive(false);
@@ -51,7 +57,9 @@ public static class GameScene
 		Replace(ref game.lakeGroundSliceMaster, Prefab<LakeGround>(p, "Lake", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1)));
 		Replace(ref game.lakeGroundSliceMasterLHS, Prefab<LakeGround>(p, "LakeLeft", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1)));
 		LakeGround lakeEnd = Prefab<LakeGround>(p, "LakeRight", "Land", lake, new Vector3(0, -2.66f, 0), new Vector3(sliceWidth, 0.4f, 1));
-		Box(Art("LakePipeSuction", lakeEnd.transform, "LakePipeSuction", new Vector3(0.5f, 0, 0)), Vector3.zero, new Vector3(1, 7, 1));
+		// its pipe takes the frog in 0.5 left of the suction, 2.5 along and up through the slice's own street, whose
+		// fence the game hides (the next slice's street keeps its fence), and shoots it out over the next slice
+		Box(Art("LakePipeSuction", lakeEnd.transform, "LakePipeSuction", new Vector3(-1f, 0, 0)), Vector3.zero, new Vector3(1, 7, 1));
 		Box(Art("LakeEnd", lakeEnd.transform, "LakeEnd", new Vector3(-1.4f, 0, 0)), Vector3.zero, new Vector3(0.2f, 7, 1));
 		Replace(ref game.lakeGroundSliceMasterRHS, lakeEnd);
 
@@ -152,6 +160,7 @@ public static class GameScene
 		Place(game.buildingInsideExitPipe, new Vector3(-86, -20.5f, 0));
 		Place(game.insideGemCollect, new Vector3(-93, -19.5f, 0)).tag = "GemCollect";
 		InsideBuildingGround floor = Art("InsideBuildingFloor", null, "Land", new Vector3(-93, -22.45f, 0)).AddComponent<InsideBuildingGround>();
+		Replace(ref floor.collisionPoint, null);
 		Box(floor.gameObject, new Vector3(0, 1.35f, 0), new Vector3(20, 0.4f, 1));
 
 		// the platform the frog starts on stays where the frog starts
@@ -166,6 +175,10 @@ public static class GameScene
 		{
 			Box(Art("Wall", building.transform, "Wall", new Vector3(-1.45f, -1.2f, 0)), Vector3.zero, new Vector3(0.1f, 3.4f, 1));
 		}
+		// where the frog stands on its roof: an empty point, as the other grounds snap by their own numbers
+		building.collisionPoint = new GameObject("collisionPoint").transform;
+		building.collisionPoint.SetParent(building.transform, false);
+		building.collisionPoint.localPosition = new Vector3(0, 1.3f, 0);
 		return building;
 	}
 
@@ -175,6 +188,7 @@ public static class GameScene
 		GameObject go = Art(name, prefabs, tag, Vector3.zero);
 		Box(go, boxCentre, boxSize);
 		T script = go.AddComponent<T>();
+		if (script is Ground ground) Replace(ref ground.collisionPoint, null);
 		Centre(go.transform);
 		go.transform.position = new Vector3(offstage, y, 0);
 		return script;

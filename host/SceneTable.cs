@@ -19,7 +19,10 @@ public static class SceneTable
 		switch (scene)
 		{
 			case GlobalSettings.sceneStart:
-				camera.AddComponent<StartScene>();
+				// the mystery frog's popup holds its button, texts and picture: they hide with it
+				StartScene menu = camera.AddComponent<StartScene>();
+				foreach (Transform part in new[] { menu.popupButton, menu.popupText.transform, menu.popupSmallText.transform, menu.popupImageMysteryFrog.transform })
+					Under(part, menu.popupGroup);
 				break;
 			case GlobalSettings.sceneMain:
 				GameScene.Build(camera);
@@ -33,7 +36,10 @@ public static class SceneTable
 				break;
 			case GlobalSettings.sceneSettings:
 				camera.GetComponent<Camera>().orthographicSize = 5f;
-				camera.AddComponent<SettingsScript>();
+				// the alerts button and its overlay are in their group, which the code hides
+				SettingsScript settings = camera.AddComponent<SettingsScript>();
+				Under(settings.buttonAlerts, settings.buttonAlertsGroup);
+				Under(settings.buttonAlertsOffOverlay, settings.buttonAlertsGroup);
 				break;
 			default:
 				Engine.Print("SCENE " + scene + " (" + Engine.sceneName + ") is not joined yet: an empty scene");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Ground : Platform 
 {
-	Transform collisionPoint;
+	public Transform collisionPoint;
 
 	public void SetLanded(bool landed, Transform thePlayer)
 	{
@@ -14,5 +14,6 @@ public class Ground : Platform
 	
 	public virtual void SnapPlayerToLandSurface(Transform thePlayer, Transform collisionPoint)
 	{
+		thePlayer.position = new Vector3(thePlayer.position.x, collisionPoint.position.y, thePlayer.position.z);
 	}
 }

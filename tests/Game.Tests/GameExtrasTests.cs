@@ -45,8 +45,6 @@ public class GameExtrasTests : IDisposable
 		return Play.Script<GamePlay>();
 	}
 
-	static void Call(GamePlay game, string method) { typeof(GamePlay).GetMethod(method, all, null, Type.EmptyTypes, null).Invoke(game, null); }
-
 	// something with the tag given where the frog is
 	static void Hit(string tag)
 	{
@@ -183,7 +181,12 @@ public class GameExtrasTests : IDisposable
 	public void AMysteryTriggerTappedUnlocksItsFrogOnceWithItsPopup(string trigger, int frog)
 	{
 		GamePlay game = Game();
-		if (frog == 57) Call(game, "StartTheParty");
+		if (frog == 57)
+		{
+			Play.Clock(22);   // a new round at night, whose draw for a party (10%) comes up
+			UnityEngine.Random.InitState(14);
+			Engine.LoadScene(2);
+		}
 		else Play.Find(trigger).transform.position = game.playerFrog.position + new Vector3(2, 1.5f, 0);   // where the game places it
 		Play.Do("frames 2");
 		Assert.True(Play.Shows(trigger));

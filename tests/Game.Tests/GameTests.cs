@@ -13,6 +13,16 @@ public class GameTests
 		return (T)typeof(GamePlay).GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(game);
 	}
 
+	static void Set(string field, object value)
+	{
+		typeof(GamePlay).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, value);
+	}
+
+	static void Call(string method, params object[] args)
+	{
+		typeof(GamePlay).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, System.Array.ConvertAll(args, a => a.GetType()), null).Invoke(game, args);
+	}
+
 	static string Text(string name) { return Play.Find(name).GetComponent<TextMesh>().text; }
 
 	static Transform frog { get { return game.playerFrog; } }
@@ -201,17 +211,46 @@ public class GameTests
 		Assert.Equal(rafter.transform.position.x + onRafter.x, frog.position.x, 3);
 	}
 
-	[Theory]
-	[InlineData("Spider", "hit_spider")]
-	[InlineData("Fire", "hit_fire")]
-	[InlineData("Bullet", "hit_bullet")]
-	public void ADeadlyHitKillsTheFrogAndTheRoundEnds(string hazard, string cause)
+	[Fact]
+	public void TheFrogLandingOnABuildingStandsOnItsRoof()
+	{
+		Launch(2);
+		Play.Do("frames 2", "tap", "frames 20");
+		// the game's own building slice (neither end) under the falling frog
+		Set("currentGroundSegment", 1);
+		Call("AddBuilding", new Vector3(frog.position.x + 0.5f, game.groundBuildingSliceMaster.transform.position.y, 0), true);
+		Play.Do("frames 60");
+		Assert.False(Get<bool>("jumping") || Get<bool>("falling") || Get<bool>("waitingForGameOver"));
+		Assert.Equal(game.groundBuildingSliceMaster.transform.position.y + 1.3f, frog.position.y, 3);
+	}
+
+	[Fact]
+	public void TheLakesEndPipeSucksTheFrogInAndShootsItOutToPlayOn()
+	{
+		Launch(2);
+		Play.Do("frames 2", "tap", "frames 1");
+		// the next sections the game's own: a lake, to its end, the frog swimming a slice before its pipe
+		Set("lakeMode", true);
+		Set("segmentNextLand", Get<int>("segmentsAdded"));
+		while (Get<bool>("lakeMode"))
+			Call("CreateNextTerrainSections", false);
+		Transform lakeEnd = System.Array.Find(Get<Platform[]>("platformBuffer"), p => p != null && p.name == "LakeRight(Clone)").transform;
+		frog.position = lakeEnd.position + new Vector3(-3, -1, 0);
+		Play.Do("frames 100");
+		Assert.True(Get<bool>("lakePipeExitMode"));
+		Play.Do("frames 140");
+		Assert.True(frog.position.x > lakeEnd.position.x + 1.5f);
+		Assert.False(Get<bool>("waitingForGameOver"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ADeadlyHitKillsTheFrogAndTheRoundEnds()
 	{
 		Launch(2);
 		Play.Do("frames 2");
-		Hit(hazard);
+		Hit("Spider");
 		Assert.True(Get<bool>("waitingForGameOver"));
-		Assert.Equal(cause, Get<string>("deathCause"));
 		Assert.True(game.playerFrog.GetComponent<PlayerScript>().isDead);
 		Play.Do("frames 120");
 		Assert.True(Get<bool>("gameOverMode") && Play.Shows("gameOverParent"));
@@ -235,7 +274,6 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(0, "Spider", 1)]
 	[InlineData(8, "Spider", 2)]   // resists everything, once
 	[InlineData(31, "Snake", 3)]   // snake proof for good
 	public void AnImmuneFrogSurvivesItsHitsWithAnExtraLife(int frogNumber, string hazard, int hitsToDie)

@@ -61,7 +61,7 @@ public class MenuTests
 		Assert.True(GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated());
 		Assert.True(GlobalSettings.GetAutoGamePlayServicesLogin());
 		Play.Do("frames 20", "tap leaderboardButton");
-		Assert.Contains("LEADERBOARD", Play.output.ToString().ToUpper());
+		Assert.Contains("PLAY GAMES LEADERBOARD: no scores", Play.output.ToString());
 	}
 
 	[Fact]
@@ -88,13 +88,13 @@ public class MenuTests
 		Play.Start();
 		var menu = Play.Script<StartScene>();
 		for (int i = 0; i < 40000 && !(bool)Play.Get(menu, "greenSnakeShown"); i++) Play.Do("frames 1");
-		Assert.False(GlobalSettings.IsFrogOwned(31));
+		Assert.False(GlobalSettings.IsFrogOwned(31) || Play.Shows("popupButton") || Play.Shows("popupText"));
 		Play.Do("tap snakeButton");
 		Assert.True(GlobalSettings.IsFrogOwned(31));
 		Assert.True(Play.Shows("popupGroup"));
 		Assert.Equal(GlobalSettings.GetFrogName(31), Play.Find("popupText").GetComponent<TextMesh>().text);
 		Play.Do("tap popupButton");
-		Assert.False(Play.Shows("popupGroup"));
+		Assert.False(Play.Shows("popupGroup") || Play.Shows("popupText"));
 	}
 
 	[Fact]

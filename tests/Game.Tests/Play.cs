@@ -11,10 +11,10 @@ static class Play
 	public static StringWriter output;
 
 	/// <summary>The game tells night by the phone's clock (20:00 to 04:00) and then draws for the night's mystery frogs:
-	/// the tests play at noon, whatever the hour here, so that their draws stay the same.</summary>
-	static Play()
+	/// the tests play at noon, whatever the hour here, so that their draws stay the same, unless one sets the hour.</summary>
+	public static void Clock(int hour)
 	{
-		int offset = 12 - System.DateTime.UtcNow.Hour;
+		int offset = (hour - System.DateTime.UtcNow.Hour + 36) % 24 - 12;
 		System.Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset >= 0 ? "-" : "+") + System.Math.Abs(offset));
 		System.TimeZoneInfo.ClearCachedData();
 	}
@@ -22,6 +22,7 @@ static class Play
 	/// <summary>A new run from the menu (or the scene given), as on a new phone unless prefs say otherwise.</summary>
 	public static void Start(int scene = 1, string prefsFile = null)
 	{
+		Clock(12);
 		output = new StringWriter();
 		Engine.output = output;
 		UnityEngine.Debug.quiet = true;

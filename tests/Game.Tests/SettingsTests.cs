@@ -28,21 +28,21 @@ public class SettingsTests
 		{
 			ToSettings(prefs);
 			AudioSource click = Play.Find("clickSound").GetComponent<AudioSource>();
-			Play.Do("tap buttonMusic", "tap buttonSound", "tap buttonAlerts");
-			Assert.True(Play.Shows("buttonMusicOffOverlay") && Play.Shows("buttonSoundOffOverlay") && Play.Shows("buttonAlertsOffOverlay"));
+			Assert.False(Play.Shows("buttonAlerts"));   // hidden with its group
+			Play.Do("tap buttonMusic", "tap buttonSound");
+			Assert.True(Play.Shows("buttonMusicOffOverlay") && Play.Shows("buttonSoundOffOverlay"));
 			Assert.Equal(1, click.timesPlayed); // clicks stop once the sound is off
 			Play.Do("tap buttonHome", "frames 1", "key Escape");
 			string saved = File.ReadAllText(prefs);
 			Assert.Contains("MUSIC\tint\t0", saved);
 			Assert.Contains("SFX\tint\t0", saved);
-			Assert.Contains("ALERTS\tint\t0", saved);
 
 			SettingsAsAtLaunch();
 			Play.Start(1, prefs);
 			Play.Do("frames 2");
-			Assert.False(GlobalSettings.musicEnabled || GlobalSettings.soundEnabled || GlobalSettings.alertsEnabled);
+			Assert.False(GlobalSettings.musicEnabled || GlobalSettings.soundEnabled);
 			Play.Do("tap settingsButton", "frames 1");
-			Assert.True(Play.Shows("buttonMusicOffOverlay") && Play.Shows("buttonSoundOffOverlay") && Play.Shows("buttonAlertsOffOverlay"));
+			Assert.True(Play.Shows("buttonMusicOffOverlay") && Play.Shows("buttonSoundOffOverlay"));
 			Assert.Empty(Engine.errors);
 		}
 		finally { File.Delete(prefs); SettingsAsAtLaunch(); }
