@@ -38,7 +38,7 @@ public class FlyDoublingAnimator : MonoBehaviour
 		if (fliesAnimatingNow < totalFlies) 
 		{
 			animationTime += Time.smoothDeltaTime;
-			fliesAnimatingNow = (int)(animationTime / flyAnimationStartInterval);
+			fliesAnimatingNow = Mathf.Min((int)(animationTime / flyAnimationStartInterval), totalFlies);
 		}
 		
 		if (fliesAnimatingNow > 0)
@@ -47,6 +47,7 @@ public class FlyDoublingAnimator : MonoBehaviour
 			{
 				flies[i].UpdateAnimation();
 			}
+			HasFinishedAnimating = fliesAnimatingNow == totalFlies && flies[totalFlies - 1].finished;
 		}
 	}
 	
@@ -58,6 +59,7 @@ public class FlyDoublingAnimator : MonoBehaviour
 		
 		private State state;
 		private enum State { Ready, Moving, Finished }
+		public bool finished { get { return state == State.Finished; } }
 		
 		public Fly(Transform masterTransform)
 		{
@@ -82,6 +84,7 @@ public class FlyDoublingAnimator : MonoBehaviour
 				if (flyAnimationTimer <= 0)
 				{
 					Reset();
+					state = State.Finished;
 				}
 				else
 				{

@@ -102,6 +102,7 @@ public class FrogButton : MonoBehaviour
 		if (frogData.isOwned)
 		{
 			price.Hide();
+			ribbon.Hide();
 			currencyShown = Currency.Null;
 		}
 		else

@@ -68,7 +68,7 @@ public class FrogButtonManager : MonoBehaviour
 
 		initialized = false;
 
-		frogRgbNormalMaterialStatic = frogRbgParachuteMaterial;
+		frogRgbNormalMaterialStatic = frogRgbNormalMaterial;
 		frogRbgParachuteMaterialStatic = frogRbgParachuteMaterial;
 		
 		scrollBarPosDefault = scrollBar.localPosition;

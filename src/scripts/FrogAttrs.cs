@@ -67,7 +67,7 @@ public struct FrogAttrs
 		{
 			if(saleCurrency == currency && price > 0 && salePrice < price)
 			{
-				int percent = (int)((1f - (float)salePrice / price) * 100f);
+				int percent = (price - salePrice) * 100 / price;
 				percent -= percent % 5; //rounded down to fives, like FrogSaleOfferManager's saving
 				if(percent > 0)
 				{

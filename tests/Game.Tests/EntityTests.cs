@@ -56,4 +56,17 @@ public class EntityTests
 		Assert.Equal(meows, cat.soundEffect.GetComponent<AudioSource>().timesPlayed);
 		Assert.Empty(Engine.errors);
 	}
+
+	[Fact]
+	public void TheFlyDoublingRunsItsNineFliesToTheEndThroughLongFrames()
+	{
+		Play.Start(0);
+		FlyDoublingAnimator doubling = new GameObject("flyDoubling").AddComponent<FlyDoublingAnimator>();
+		Play.Do("frames 1");
+		Time.timeScale = 13; // frames of 0.22 s, longer than the 0.1 s between two flies' starts
+		for (int i = 0; i < 20 && doubling.HasNotFinishedAnimating; i++)
+			doubling.UpdateAnimation();
+		Assert.True(doubling.HasFinishedAnimating);
+	}
+
 }

@@ -77,16 +77,18 @@ public class ShopTests : IDisposable
 		Assert.Empty(Engine.errors);
 	}
 
-	[Fact]
-	public void ThePopupShowsTheSaleAndTheAbility()
+	[Theory]
+	[InlineData("250", "50% OFF")]
+	[InlineData("400", "20% OFF")]
+	public void ThePopupShowsTheSaleAndTheAbility(string salePrice, string saving)
 	{
 		Play.Start();
-		PlayerPrefs.SetString("frogSalePricesText", "1=250");
+		PlayerPrefs.SetString("frogSalePricesText", "1=" + salePrice);
 		ToShop();
 		FrogPopup popup = Play.Script<FrogPopup>();
 		Play.Do("tap FrogButton_1", "frames 2");
-		Assert.Equal("250", popup.priceFlyText.text);
-		Assert.Equal("50% OFF", popup.saleSavingText.text);
+		Assert.Equal(salePrice, popup.priceFlyText.text);
+		Assert.Equal(saving, popup.saleSavingText.text);
 		Play.Do("tap buttonFrogPopupCancel", "tap FrogButton_7", "frames 2");
 		Assert.Equal("SHAPESHIFTS", popup.abilityText.text);
 	}
@@ -165,6 +167,7 @@ public class ShopTests : IDisposable
 		int before = PlayerPrefs.GetInt(balance);
 		Play.Do("tap " + panel);
 		Assert.Equal(price, PackManager.buttons[1].price.text);
+		Assert.Equal(decimal.Parse(price.Substring(1)), (decimal)PackManager.buttonData[1].GetNumericPrice());
 		Play.Do("tap packButtons[1]");
 		Assert.True(Play.Shows("blackScreen"));
 		Assert.Null(Prime31.EtceteraAndroid.alertOnScreen);

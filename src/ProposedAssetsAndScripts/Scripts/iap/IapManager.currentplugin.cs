@@ -230,7 +230,7 @@ public class IapManager : MonoBehaviour
             {
                 string productId = productQueries[count].productId.ToLowerInvariant();
                 string formattedPrice = productQueries[count].price;
-                float numericPrice = productQueries[count].priceAmountMicros;
+                float numericPrice = productQueries[count].priceAmountMicros / 1000000f;
                 productInfoList[count] = new ProductInfo(productId, formattedPrice, numericPrice);
             }
             
@@ -296,7 +296,7 @@ public class IapManager : MonoBehaviour
 	public static int GetTotalIaps(IapType productType)
 	{
 		TryCreateIapArrays();
-		return (AllInAppPurchases[productType] == null ? 0 : AllInAppPurchases[productType].Length);
+		return (!AllInAppPurchases.ContainsKey(productType) ? 0 : AllInAppPurchases[productType].Length);
 	}
     
     
@@ -1119,7 +1119,7 @@ public class IapManager : MonoBehaviour
 			if (hasNoLocalValue)
 			{
                 result = TryLoadFromPlayerPrefs();
-				hasNoLocalValue = false;
+				hasNoLocalValue = !result;
 			}
 			return result;
 		}
@@ -1130,7 +1130,7 @@ public class IapManager : MonoBehaviour
             if (playerPrefsSuccess)
             { return string.Format("IAPM DEBUG: wrote {0}'s value of {1} to playerPrefs using key: {2}", Name, debugValue, playerPrefsKey); }
             else
-            { return string.Format("IAPM DEBUG: skipped writing {0}'s invalid value of {1} to playerPrefs using key: {1}", Name, debugValue, playerPrefsKey); }
+            { return string.Format("IAPM DEBUG: skipped writing {0}'s invalid value of {1} to playerPrefs using key: {2}", Name, debugValue, playerPrefsKey); }
         }
 		
 		// get the debug string (or error) for when a calling Try(out value) function returns false

@@ -178,7 +178,7 @@ using System.Collections.Generic;
                                 } else {
                                     if(gamesAway > gamesBetweenFrogSaleOffersMax) {
                                         Debug.LogError(string.Format("FSOM - gameOfNextOffer is too far in the future (equals {0}, which is in {1} games, greater than the max interval of {2}) - resetting it now", gameOfNextOffer.Value, gamesAway, gamesBetweenFrogSaleOffersMax));
-                                        DecideWhenNextToShowFrogSaleOffer();
+                                        doUpdateStaticGameOfNextOffer = true;
                                     }
                                     // Not close to end - so just roll on:
                                     result = Result.NotNow;
@@ -297,6 +297,7 @@ using System.Collections.Generic;
                 DecideWhenNextToShowFrogSaleOffer();
                 PlayerPrefs.SetInt(gameOfLastOfferKey, (int)gameOfLastOffer);
                 PlayerPrefs.SetInt(gameOfNextOfferKey, (int)gameOfNextOffer);
+                PlayerPrefs.Save();
             }
 
 			FrogSaleOfferManager.shouldRefreshPricesNow = shouldRefreshPricesNow;
