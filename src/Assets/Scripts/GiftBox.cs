@@ -509,7 +509,6 @@ void AnimateOpenState()
 		    {
 				
 			       giftBoxFrame.transform.localScale = Vector3.Lerp(giftBoxFrame.transform.localScale, openAnimationReadyToExplodeMaxScale, openAnimationSpeed * 2.5f * Time.smoothDeltaTime);
-			  	   openAnimationReadyToExplodeExpanding = !openAnimationReadyToExplodeExpanding;
 			       if(HasGrownToEqualScale(giftBoxFrame.localScale, openAnimationReadyToExplodeMaxScale))
 			       {
 						openAnimationReadyToExplodeExpanding = !openAnimationReadyToExplodeExpanding;

@@ -297,6 +297,7 @@ public class StartScene : MonoBehaviour
     }
 
     void ButtonUpAllButtons() {
+        startButtonCity.GetComponent<Renderer>().material.color = buttonUpColor;
         leaderboardButton.GetComponent<Renderer>().material.color = buttonUpColor;
         buttonDownTimer = 0;
     }

@@ -333,6 +333,7 @@ public class peaker
 					if( isTemporarilyRetextured )
 					{
 						frames.Retexture( originalTexture, usedSharedToRetexture );
+						isTemporarilyRetextured = false;
 					}
 
 					return true;

@@ -420,6 +420,7 @@ public class SettingsScript : MonoBehaviour
     {
         buttonRestoreIapsPressed.Hide();
         loadingScreen.Hide();
+        showingLoadingScreenTimer.Reset();
     }
 
 
