@@ -36,14 +36,18 @@ public static class Program
 		switch (words[0])
 		{
 			case "frames":
-				Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
+				int count = 1;
+				if (words.Length > 1 && !int.TryParse(words[1], out count)) goto default;
+				Frames(count);
 				break;
 			case "tap":
 				Hold(words.Length > 1 ? words[1] : null, 0);
 				break;
 			case "hold":
-				if (words.Length == 2 && int.TryParse(words[1], out int n)) Hold(null, n);
-				else Hold(words.Length > 1 ? words[1] : null, words.Length > 2 ? int.Parse(words[2]) : 1);
+				count = 1;
+				if (words.Length == 2 && int.TryParse(words[1], out count)) Hold(null, count);
+				else if (words.Length > 2 && !int.TryParse(words[2], out count)) goto default;
+				else Hold(words.Length > 1 ? words[1] : null, words.Length > 2 ? count : 1);
 				break;
 			case "key":
 				Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));

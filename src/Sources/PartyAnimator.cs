@@ -35,6 +35,8 @@ public class PartyAnimator : MonoBehaviour {
 
     void Start()
     {
+        partyParent = transform;
+        partyStartingPosition = partyParent.localPosition.x;
 #if !NO_PARTY_WINDOWS
 		hasPartyWindows = partyWindowsGroup != null;
 
@@ -66,9 +68,6 @@ public class PartyAnimator : MonoBehaviour {
                     partyWindowsScale = new HelpMath.RangePair(startScaleOffState, partyWindowsScaleAmnt);
                 }
             }
-        
-            partyParent = transform;
-            partyStartingPosition = partyParent.localPosition.x;
 		
             HelpUnity.SetY(partyParent, partyHeightAndroid);
 

@@ -70,6 +70,7 @@ public class Croc : EnemyChaser
 	{
 		velocity.x = 0f;
 		sinkingVelocity = 0f;
+		isTryingToEat = false;
 		if (eatingTimer == null) {
 			eatingTimer = new timer (eatingTime);
 		} else {
@@ -167,7 +168,7 @@ public class Croc : EnemyChaser
 			break;
 		case State.Eaten:
 		case State.Dead:
-			velocity.x -= Time.deltaTime * eatenDecceleration;
+			velocity.x = Mathf.Max(0f, velocity.x - Time.deltaTime * eatenDecceleration);
 			sinkingVelocity -= Time.deltaTime * sinkingAcceleration;
 			HelpUnity.SpeedXY (transform, velocity.x, sinkingVelocity);
 			if (transform.position.y <= yPositionRange.Min) {

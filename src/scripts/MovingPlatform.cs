@@ -86,14 +86,14 @@ public class MovingPlatform : Platform
 		if (platformType == Platform.PlatformType.PLATFORM_UP_DOWN)
 		{
 			platformType = Platform.PlatformType.PLATFORM_UP_DOWN;
-	        platformMoveVector = new Vector3(0.0f, platformVerticalVelocity, 0);
 	        
 	        if (currentScore > GlobalSettings.hardDifficultyScore)
 			   platformVerticalVelocity = GetRandomSpeedHard();
 			else if (currentScore > GlobalSettings.mediumDifficultyScore)
 			   platformVerticalVelocity = GetRandomSpeedMedium();
 			else
-			   platformVerticalVelocity = GetRandomSpeedMedium();
+			   platformVerticalVelocity = GetRandomSpeed();
+	        platformMoveVector = new Vector3(0.0f, platformVerticalVelocity, 0);
 			 
 			if (platformVerticalVelocity > 0)
 				movingState = Moving.Up;

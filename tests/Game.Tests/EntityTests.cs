@@ -69,4 +69,15 @@ public class EntityTests
 		Assert.True(doubling.HasFinishedAnimating);
 	}
 
+	[Fact]
+	public void APartyWithoutWindowsStillScrollsWithTheBackplanes()
+	{
+		Play.Start(0);
+		PartyAnimator party = new GameObject("party").AddComponent<PartyAnimator>();
+		party.partyWindowsGroup = null;
+		Play.Do("frames 1");
+		party.SetBackplaneWidth(20);
+		party.UpdatePositionAndAnimation(3);
+		Assert.Equal(-3, party.transform.localPosition.x);
+	}
 }

@@ -14,6 +14,9 @@ public class MenuTests
 		Play.Do("frames 60");
 		Assert.NotEqual(before, Play.Find("chopperTransform").transform.position);
 		Assert.Empty(Engine.errors);
+		Play.Do("frames x", "hold startButtonCity y");
+		Assert.Contains("unknown command: frames x", Play.output.ToString());
+		Assert.Contains("unknown command: hold startButtonCity y", Play.output.ToString());
 	}
 
 	[Fact]

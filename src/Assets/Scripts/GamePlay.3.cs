@@ -177,7 +177,6 @@ mysteryUfoFrames.Hide();
 	    else if (finishedCapture && clickedShare)
 	    {
 		    Debug.Log ("FINISHED CAPTURE");
-		    this.bestScoreTextMesh.text = "IN ERE CAPPY";
 		    try
 		    {
 			    string twitterURL = "OMG! I just scored " + currentScore + " points on #hoppyfrog2 -> " + GlobalSettings.shareMessageTwitterLink + " Beat that!";
@@ -242,7 +241,7 @@ mysteryUfoFrames.Hide();
 		    for (int height = 0; height < overlay.height; height++)
 		    {
 			    Color pix = overlay.GetPixel(width, height) * overlay.GetPixel(width, height).a;
-			    Color pixel = combinedTexture.GetPixel(width + (int)start.x, height + (int)start.y) * (1 - pix.a);
+			    Color pixel = combinedTexture.GetPixel(width + (int)start.x, height + (int)start.y) * (1 - overlay.GetPixel(width, height).a);
 			    combinedTexture.SetPixel(width + (int)start.x, height + (int)start.y, pixel + pix);
 		    }
 	    }

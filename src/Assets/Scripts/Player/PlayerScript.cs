@@ -1119,10 +1119,13 @@ public class PlayerScript : MonoBehaviour
 
 		normalFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 		jumpFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
+		flapFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
+		parastartFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 		parachuteFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 		paracatchFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 		catchFlyFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 		deadFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
+		burntFrame.GetComponent<Renderer>().material.SetFloat("_Amnt", newAmmount);
 	}
 
 	public void EnableColorShifting(FrogColorShiftData frogColorShiftData)
