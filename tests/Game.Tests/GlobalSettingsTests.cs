@@ -58,4 +58,12 @@ public class GlobalSettingsTests
 		GlobalSettings.FlagHasSeenAtleatOneCroc();
 		Assert.True(GlobalSettings.HasSeenAtleatOneCroc());
 	}
+
+	[Fact]
+	public void TheHelperLibraryBreaksTaggedLinesSpacesFractionsAndPadsOnTheNamedSide()
+	{
+		Assert.Equal("Hi\nthere", HelpString.ToWrapped("Hi~there", FrogPopup.descriptionLineWidth));
+		Assert.Equal("2 3/4", HelpString.ToFractionString(11, 4));
+		Assert.Equal(("ab  ", "  ab"), (HelpString.PadAfter("ab", 2), HelpString.PadBefore("ab", 2)));
+	}
 }

@@ -1150,7 +1150,7 @@ public class HelpString : MonoBehaviour
     /// <param name="text">Text.</param>
     public static string An(string text)
     {
-        string first = FirstChars(text);
+        string first = FirstChars(text)?.ToLowerInvariant();
         switch (first)
         {
             case "a":
@@ -1188,7 +1188,7 @@ public class HelpString : MonoBehaviour
         if (remainder > 0)
         {
             string finalFraction = Concat(remainder.ToString(), "/", divider.ToString());
-            returnString = ConcatNew(returnString, finalFraction);
+            returnString = ConcatNewSpaced(returnString, finalFraction);
         }
         return returnString;
     }
@@ -1204,24 +1204,24 @@ public class HelpString : MonoBehaviour
         return Whitespace(text, minLength);
     }
     /// <summary>/// <para>
-    /// Pads the specified string with a given number of spaces before it.
+    /// Pads the specified string with a given number of spaces after it.
     /// </para></summary>
     /// <returns>The pad after.</returns>
     /// <param name="text">Text.</param>
     /// <param name="minLength">Number of spaces.</param>
     public static string PadAfter(string text, int minLength)
     {
-        return Whitespace(text, minLength);
+        return Whitespace(text, minLength, false);
     }
     /// <summary>/// <para>
-    /// Pads the specified string with a given number of spaces after it.
+    /// Pads the specified string with a given number of spaces before it.
     /// </para></summary>
     /// <returns>The pad before.</returns>
     /// <param name="text">Text.</param>
     /// <param name="minLength">Number of spaces.</param>
     public static string PadBefore(string text, int minLength)
     {
-        return Whitespace(text, minLength, false);
+        return Whitespace(text, minLength);
     }
 
     /// <summary>/// <para>
@@ -1716,7 +1716,7 @@ public class HelpString : MonoBehaviour
     /// <param name="lineLength">Line length.</param>
     public static intString ToWrappedAndWidth(string text, int lineLength = 90, string newLineTag = "~")
     {
-        if (IsNull(text) || text.Length < lineLength)
+        if (IsNull(text) || (text.Length < lineLength && text.IndexOf(newLineTag) == (-1)))
         {
             return new intString(text, IsNull(text) ? 0 : text.Length);
         }
@@ -1755,7 +1755,7 @@ public class HelpString : MonoBehaviour
 
                 if (!wordAdded)
                 {
-                    longestCharLine.CheckAgainst(separateLine.Length);
+                    longestCharLine.CheckAgainst(firstHalf.Length);
                     returnString = AddLine(returnString, firstHalf);
                 }
 
@@ -1952,8 +1952,8 @@ public class HelpString : MonoBehaviour
             if (firstTagIndex != (-1) && lastTagIndex != (-1))
             {
                 string beforeString = CharsBefore(text, firstTagIndex);
-                string taggedString = CharsBetween(text, firstTagIndex, lastTagIndex);
-                string afterString = CharsAfter(text, lastTagIndex);
+                string taggedString = CharsBetween(text, firstTagIndex + tagHalves.first.Length - 1, lastTagIndex);
+                string afterString = CharsAfter(text, lastTagIndex + tagHalves.last.Length - 1);
 
                 string finalString = Concat(beforeString, taggedString, afterString);
 
@@ -2039,7 +2039,7 @@ public class HelpString : MonoBehaviour
         if (Int64.TryParse(convertString, out longCheck))
         {
             returnValue = (int)longCheck;
-            return true;
+            return longCheck == returnValue;
         }
 
         returnValue = -1;
@@ -2146,7 +2146,7 @@ public class HelpString : MonoBehaviour
         }
         if (cents && Mathf.Abs(price) < 1)
         {
-            float centsVal = (int)(price * 100);
+            float centsVal = Mathf.Round(price * 100);
 
             if (spaced)
             {
