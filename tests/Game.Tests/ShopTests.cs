@@ -167,7 +167,7 @@ public class ShopTests : IDisposable
 		int before = PlayerPrefs.GetInt(balance);
 		Play.Do("tap " + panel);
 		Assert.Equal(price, PackManager.buttons[1].price.text);
-		Assert.Equal(decimal.Parse(price.Substring(1)), (decimal)PackManager.buttonData[1].GetNumericPrice());
+		Assert.Equal(decimal.Parse(price.Substring(1), System.Globalization.CultureInfo.InvariantCulture), (decimal)PackManager.buttonData[1].GetNumericPrice());
 		Play.Do("tap packButtons[1]");
 		Assert.True(Play.Shows("blackScreen"));
 		Assert.Null(Prime31.EtceteraAndroid.alertOnScreen);
