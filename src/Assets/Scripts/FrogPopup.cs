@@ -109,6 +109,7 @@ public class FrogPopup : MonoBehaviour {
 					break;
 				case Currency.Mystery:
 					priceSequenceIndex = 1;
+					priceGemText.text = priceText;
 					break;
 				default:
 					priceSequenceIndex = -1;
