@@ -71,7 +71,7 @@ public class ShopScript : MonoBehaviour
 	private const float menuPosAdd = -27.40698f;
 
 	// delay reward (before rating singlely granting flies) so that SHARE PANEL can be seen for at least a few second
-	private const float rapeAppRewardDelay = 0.75f;
+	private const float rateAppRewardDelay = 0.75f;
 	
 	// ANDROID rating alert button strings
 	private const string rateButtonTextConfirm = "Rate it now";
@@ -1064,7 +1064,7 @@ public class ShopScript : MonoBehaviour
 		{
 			GlobalSettings.SetHasRatedGame();
 			GlobalSettings.AddFlies(1000);
-			rateAppRewardCountdown = rapeAppRewardDelay;
+			rateAppRewardCountdown = rateAppRewardDelay;
 			rateAppRewardCountdownActive = true;
 			
 			string storeFreebieUrl = GlobalSettings.shareMessageLink;
