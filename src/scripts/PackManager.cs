@@ -12,7 +12,7 @@ public class PackManager : MonoBehaviour
 	public Renderer gemInfoRenderer;
 	
 	public static PackButton[] buttons;
-	public PackButton[] packButtons = new PackButton[6];
+	public PackButton[] packButtons = new PackButton[GlobalSettings.packsTotal];
 	
 	public static hidable gemInfo;
 	
@@ -50,7 +50,7 @@ public class PackManager : MonoBehaviour
 		currencyDisplayed = currency;
 		
 		bool gemMode = (currency == Currency.Gems);
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < GlobalSettings.packsTotal; i++)
 		{
 			bool shown = true;
 			if(gemMode)
@@ -101,7 +101,7 @@ public class PackManager : MonoBehaviour
 	
 	private static void LoadButtonData()
 	{
-		buttonData = new ButtonData[6];
+		buttonData = new ButtonData[GlobalSettings.packsTotal];
 		
 		buttonData[0] = new ButtonData(0, -1, "Rate", "Rate App for", "Free Flies", "Have for free", "Because reasons", PackID.Rate);
 		buttonData[1] = new ButtonData(1,  0, "Micro", "Micro Pack of", "Flies", "Micro Pack of", "Gems", PackID.Micro);

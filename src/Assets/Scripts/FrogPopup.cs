@@ -60,8 +60,8 @@ public class FrogPopup : MonoBehaviour {
 		self.Show();
 		background.Show();
 		number = characterNumber;
-		if (!HelpProof.VerifyIndex(number, 64)) {
-			Debug.LogError(HelpProof.ErrorRange(this.number, "Frog Number", 63));
+		if (!HelpProof.VerifyIndex(number, GlobalSettings.frogsTotal)) {
+			Debug.LogError(HelpProof.ErrorRange(this.number, "Frog Number", GlobalSettings.frogsTotal - 1));
 			return;
 		}
 		frogData = GlobalSettings.frogAttrs[number];

@@ -35,7 +35,7 @@ public class ShopScript : MonoBehaviour
 	public Transform buttonAddFliesPressedOverlay; // there are to make it look like it's pressed down when ClickDown has occured instead of ClickUp has occurred
 	public Transform buttonAddGemsPressedOverlay;
 
-	public Transform[] packButtons = new Transform[6]; // 6 gem packs available (PackID.Rate, micro, mini, big, mega and ultra)
+	public Transform[] packButtons = new Transform[GlobalSettings.packsTotal]; // 6 gem packs available (PackID.Rate, micro, mini, big, mega and ultra)
 		
 	public Transform buttonFrogShopHomeNormal;
 	public Transform buttonFrogShopHomePressed;
@@ -111,10 +111,10 @@ public class ShopScript : MonoBehaviour
 	
 	// when the delay as expired, it will be assumed that the click/release was triggered by a 'long hold/browse' button input rather than a quick tap (this will be done
 	// because the button's ReleaseButton function is agnostic to cirucmstance, but logic should be done differently if the touchscreen button input is nothing other than a click release)
-	private timer buttonPressedTimer = new timer(0.1f);
+	private timer buttonPressedTimer = new timer(GlobalSettings.buttonPressedTime);
 
 	// when tooltips are shown, they un-show themselves
-	private timer tooltipShowTimer = new timer(2.0f); 
+	private timer tooltipShowTimer = new timer(GlobalSettings.tooltipShowTime); 
 
 	// sequences used to track when to trigger particular logic that is dependent on the animation only running for a particular time interval, or when there are
 	// multiple object that need trigggering at the same time.  Ordered in descending importance.
@@ -122,7 +122,7 @@ public class ShopScript : MonoBehaviour
 	private sequence addPanel;
 	private sequence addTitle;
 	
-	private float loadingDelay = 60.0f;
+	private float loadingDelay = GlobalSettings.loadingScreenTimeout;
 	
 	// when to introduce the player to the shop the first time they enter it
 	private bool showFirstTimeWelcomeToShop = false;
@@ -935,7 +935,7 @@ public class ShopScript : MonoBehaviour
 		// process go back to main menu
 		else
 		{
-			Application.LoadLevel(1);
+			Application.LoadLevel(GlobalSettings.sceneStart);
 		}
 	}
 
@@ -1025,7 +1025,7 @@ public class ShopScript : MonoBehaviour
 	
 	public static void UseFrog()
 	{
-		Application.LoadLevel(2);
+		Application.LoadLevel(GlobalSettings.sceneMain);
 	}
 	
 	public static void UseFrog(int number)
