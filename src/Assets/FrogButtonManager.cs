@@ -100,20 +100,18 @@ public class FrogButtonManager : MonoBehaviour
 		int gridX = 1;
 		float buttonScrollEndY = 0;
 		
-		int totalFrogs = frogsTotal;
-		
 		// Sort array
 		List<int> frogsToShow = new List<int>();
 
 		stringedList frogsEnumeratedButNotToBeSorted = new stringedList();
 		
-		for (int i = 0; i < totalFrogs; i++)
+		for (int i = 0; i < frogsTotal; i++)
 		{
 			int nextBestSortedFrog = -1;
 			int nextBestOrder = -1;
 			bool passedInitial = false;
 			
-			for (int j = 0; j < totalFrogs; j++)
+			for (int j = 0; j < frogsTotal; j++)
 			{
 				FrogAttrs attrs = GlobalSettings.frogAttrs[j];
 				

@@ -100,11 +100,11 @@ public class FrogPopup : MonoBehaviour {
 			int priceSequenceIndex;
 			switch (frogData.currency) {
 				case Currency.Flies:
-					priceSequenceIndex = priceSequenceIndex= 0;
+					priceSequenceIndex = 0;
 					priceFlyText.text = priceText;
 					break;
 				case Currency.Gems:
-					priceSequenceIndex = priceSequenceIndex = 1;
+					priceSequenceIndex = 1;
 					priceGemText.text = priceText;
 					break;
 				case Currency.Mystery:

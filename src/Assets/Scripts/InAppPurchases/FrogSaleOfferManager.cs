@@ -480,7 +480,7 @@ using System.Collections.Generic;
 
             // Run callback if available:
 			if(onPurchaseSuccessCallback != null) {
-				onPurchaseSuccessCallback((int)frogOnOfferNow.Number);
+				onPurchaseSuccessCallback(frogOnOfferNow.Number);
 			}
         }
 

@@ -789,9 +789,7 @@ public class IapManager : MonoBehaviour
 
     private static string GetCurrentTimeString()
 	{
-		DateTime timeNow = DateTime.UtcNow;
-        string timeString = timeNow.ToString("s");
-        return timeString;
+        return DateTime.UtcNow.ToString("s");
 	}
 
 	/// <summary> Returns the number of seconds (real not game time) since the passed event was last fired </summary>
