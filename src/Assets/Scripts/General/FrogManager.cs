@@ -121,7 +121,7 @@ public class FrogManager : MonoBehaviour
         }
 
         int selectedFrog = GlobalSettings.GetCurrentFrog();
-        bool lookingForSelected = false;
+        bool foundSelected = false;
         float selectedPos = 0;
         frogsShown = orderedFrogs.Count;
         frogsOwned = 0;
@@ -152,7 +152,7 @@ public class FrogManager : MonoBehaviour
             {
                 Vector3 buttonLocalPos = buttonScript.transform.localPosition;
                 selectedPos = buttonLocalPos.y;
-                lookingForSelected = true;                
+                foundSelected = true;                
             }
         }
 
@@ -167,7 +167,7 @@ public class FrogManager : MonoBehaviour
         startingScrollPercent = 0;
         startingScrollEnd = 1;
 
-        if (lookingForSelected)
+        if (foundSelected)
         {
             startingScrollPercent = HelpMath.ToPercent(selectedPos, buttons[0].positionDefault.y, scrollBarTop);
             if (startingScrollPercent >= 0.5f)

@@ -157,8 +157,8 @@ using System.Collections.Generic;
                         if(gameOfLastOffer == null) {
                             gameOfLastOffer = PlayerPrefs.GetInt(gameOfLastOfferKey, -1);
                         }
-                        int gamesBeforeSalePopup = (int)gameOfLastOffer;
-                        if(gamesBeforeSalePopup == -1) {
+                        int lastOfferGameNumber = (int)gameOfLastOffer;
+                        if(lastOfferGameNumber == -1) {
                             shouldShowPopupNow = true;
                         } else {
 
@@ -166,12 +166,12 @@ using System.Collections.Generic;
                             if(gameOfNextOffer == null) {
                                 gameOfNextOffer = PlayerPrefs.GetInt(gameOfNextOfferKey, -1);
                             }
-                            int gamesBeforeSalePopupTarget = (int)gameOfNextOffer;
-                            if(gamesBeforeSalePopupTarget == -1) {
+                            int nextOfferGameNumber = (int)gameOfNextOffer;
+                            if(nextOfferGameNumber == -1) {
                                 Debug.LogError("FSOM - gameOfNextOffer should have been set by now, but it hasn't been - check when it is being set and stored in PlayerPrefs using the name: " + gameOfNextOfferKey);
                                 result = Result.NotNow;
 
-                            } else if(currentGameNumber < gamesBeforeSalePopupTarget) {
+                            } else if(currentGameNumber < nextOfferGameNumber) {
                                 int gamesAway = gameOfNextOffer.Value - currentGameNumber;
                                 if(gamesAway == 1) {
                                     result = Result.NextGame;

@@ -591,22 +591,22 @@ public class IapManager : MonoBehaviour
         if (!IapArraysCreated || forceRetry)
         {
             int createdArrays = 0;
-            string failedTypes = null;
+            string createdTypes = null;
             foreach (IapType iapType in iapTypeData.Keys)
             {
                 bool created = CreateIapsArray(iapType);
                 if (created)
             {
                     createdArrays++;
-                    if (string.IsNullOrEmpty(failedTypes))
-                    { failedTypes = iapType.ToString(); }
+                    if (string.IsNullOrEmpty(createdTypes))
+                    { createdTypes = iapType.ToString(); }
                     else
-                    { failedTypes += ", " + iapType.ToString(); }
+                    { createdTypes += ", " + iapType.ToString(); }
                 }
             }
             
             if (createdArrays > 0)
-            { Debug.Log(string.Format("IAPM DEBUG: created {0} new IAPs arrays for: {1}", createdArrays, failedTypes)); }
+            { Debug.Log(string.Format("IAPM DEBUG: created {0} new IAPs arrays for: {1}", createdArrays, createdTypes)); }
             
             if (!IapArraysCreated)
             { IapArraysCreated = true; }
