@@ -86,17 +86,16 @@ public class FrogManager : MonoBehaviour
         float pos = -masterPos.x;
         int buttonRow = 1;
         float scrollBarTop = 0;
-        int numberOfFrogs = frogsTotal;
 
         // Order that frogs should show up by if order is specified.
         List<int> orderedFrogs = new List<int>();
-        for (int number = 0; number < numberOfFrogs; number++)
+        for (int number = 0; number < frogsTotal; number++)
         {
             int orderedFrog = -1;
             int orderTotal = -1;
             bool anyOrderedFind = false;
 
-            for (int i = 0; i < numberOfFrogs; i++)
+            for (int i = 0; i < frogsTotal; i++)
             {
                 FrogAttrs attrs = GlobalSettings.frogAttrs[i];
                 if (attrs.ordered)
@@ -140,8 +139,7 @@ public class FrogManager : MonoBehaviour
 
             buttonRow++;
 
-            Vector3 buttonPos = buttonScript.positionDefault;
-            scrollBarTop = buttonPos.y;
+            scrollBarTop = buttonScript.positionDefault.y;
 
             if (GlobalSettings.frogAttrs[orderedFrogs[buttonNum]].isOwned)
                 frogsOwned++;
@@ -150,8 +148,7 @@ public class FrogManager : MonoBehaviour
             
             if (frogNum == selectedFrog)
             {
-                Vector3 buttonLocalPos = buttonScript.transform.localPosition;
-                selectedPos = buttonLocalPos.y;
+                selectedPos = buttonScript.transform.localPosition.y;
                 foundSelected = true;                
             }
         }
@@ -303,17 +300,14 @@ public class FrogManager : MonoBehaviour
     {
         if (frogsOwnedText != null)
         {
-            int num;
             string text;
             
-            num = frogsOwned;
-            text = num.ToString();
+            text = frogsOwned.ToString();
             
             frogsOwnedTextBackground.text = text;
             frogsOwnedText.text = text;
             
-            num = frogsShown;
-            text = num.ToString();
+            text = frogsShown.ToString();
             
             frogsTotalTextBackground.text = text;
             frogsTotalText.text = text;
@@ -337,19 +331,16 @@ public class FrogManager : MonoBehaviour
 
     public static bool FrogIsOwned(int buttonNum)
     {
-        int frogNum = buttons[buttonNum].number;
-        return GlobalSettings.frogAttrs[frogNum].isOwned;
+        return GlobalSettings.frogAttrs[buttons[buttonNum].number].isOwned;
     }
 
     public static bool FrogIsMystery(int buttonNum)
     {
-        int frogNum = buttons[buttonNum].number;
-        return GlobalSettings.frogAttrs[frogNum].isMystery;
+        return GlobalSettings.frogAttrs[buttons[buttonNum].number].isMystery;
     }
 
     public static bool FrogIsUnownedMystery(int buttonNum)
     {
-        int frogNum = buttons[buttonNum].number;
-        return GlobalSettings.frogAttrs[frogNum].isUnownedMystery;
+        return GlobalSettings.frogAttrs[buttons[buttonNum].number].isUnownedMystery;
     }
 } 
