@@ -349,7 +349,7 @@ public class StartScene : MonoBehaviour
             {
                 Debug.Log("LOADING LEVEL 2: Here");
                 DestroyBannerAd();
-                Application.LoadLevel(2);
+                Application.LoadLevel(GlobalSettings.sceneMain);
             }
         }
 
@@ -381,7 +381,7 @@ public class StartScene : MonoBehaviour
 
                 Helpers.ShowItem(loadingText);
                 DestroyBannerAd();
-                Application.LoadLevel(3);
+                Application.LoadLevel(GlobalSettings.sceneShop);
             }
             else if (Helpers.CheckButtonHit(settingsButton))
             {
@@ -389,7 +389,7 @@ public class StartScene : MonoBehaviour
 
                 Helpers.ShowItem(loadingText);
                 DestroyBannerAd();
-                Application.LoadLevel(5);
+                Application.LoadLevel(GlobalSettings.sceneSettings);
             }           
             else if (Helpers.CheckButtonHit(leaderboardButton))
             {
@@ -425,7 +425,7 @@ public class StartScene : MonoBehaviour
                 GlobalSettings.redirectToMainMenuAfterGiftScene = true;
 
                 DestroyBannerAd();
-                Application.LoadLevel(4);
+                Application.LoadLevel(GlobalSettings.sceneGift);
             }
             else if (Helpers.CheckButtonHit(snakeButton) && greenSnakeShown)
             {

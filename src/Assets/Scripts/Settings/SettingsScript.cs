@@ -155,7 +155,7 @@ public class SettingsScript : MonoBehaviour
             }
             else
             {
-                Application.LoadLevel(1);
+                Application.LoadLevel(GlobalSettings.sceneStart);
                 return;
             }
         }
@@ -276,7 +276,7 @@ public class SettingsScript : MonoBehaviour
     void PressHome()
     {
         buttonHomePressed.Show();
-        Application.LoadLevel(1);
+        Application.LoadLevel(GlobalSettings.sceneStart);
     }
 
     void PressLeaderboard()
