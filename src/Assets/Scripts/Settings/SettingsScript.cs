@@ -44,7 +44,7 @@ public class SettingsScript : MonoBehaviour
     public Transform backgroundImageAndroid;
 
     private bool buttonWasPressed = false;
-    private timer buttonPressedTimer = new timer(0.1f);
+    private timer buttonPressedTimer = new timer(GlobalSettings.buttonPressedTime);
     private Stack<Transform> buttonsPressed;
     private hidable buttonHomePressed;
     private hidable buttonMusicOff;
@@ -54,7 +54,7 @@ public class SettingsScript : MonoBehaviour
     private hidable buttonLeaderboardPressed;
     private hidable buttonRestoreIapsPressed;
     private hidable loadingScreen;
-    private ticker showingLoadingScreenTimer = new ticker(60f); // 1 minute timeout on loading screen
+    private ticker showingLoadingScreenTimer = new ticker(GlobalSettings.loadingScreenTimeout); // 1 minute timeout on loading screen
     private Transform[] allButtons;
     private bool musicOn;
     private bool soundOn;
