@@ -1465,7 +1465,7 @@ public class GlobalSettings : MonoBehaviour
 			order = hasOrder ? frogPos[i] : 0;
 			
 			bool hasPrice;
-			bool isMystery = false;
+			bool priceParsed = false;
 			bool foundSale;
 			bool isOnSale;
 			
@@ -1475,7 +1475,7 @@ public class GlobalSettings : MonoBehaviour
 			if(hasPrice = i < pricesSplit.Length)
 			{
 				var frogPriceString = pricesSplit[i];
-				isMystery = ParseFrogPrice(frogPriceString, out price, out currency);
+				priceParsed = ParseFrogPrice(frogPriceString, out price, out currency);
 			}
 			else
 			{
@@ -1545,7 +1545,7 @@ public class GlobalSettings : MonoBehaviour
 			bool isNew = showNewFrogs && !(i < newFrogsStartAtNumber);
 			
 			finalAttrs[i] = new FrogAttrs(i, name, origin, gender, zodiac, info, reason, order, offset, offsetPara, price, currency, salePrice, saleCuurency, owned, isNew,
-			                              thereIsAName, hasInfo, hasGender, hasZodiac, hasInfo1, hasAdvancement, hasOrder, hasOffset, offsetValid, hasPrice, isMystery, foundSale, isOnSale);
+			                              thereIsAName, hasInfo, hasGender, hasZodiac, hasInfo1, hasAdvancement, hasOrder, hasOffset, offsetValid, hasPrice, priceParsed, foundSale, isOnSale);
 		}
 		
 		frogAttrs = finalAttrs;
@@ -1616,13 +1616,13 @@ public class GlobalSettings : MonoBehaviour
 	//Parse string into proper stucts
 	private static bool ParseFrogPrice(string priceString, out int price, out Currency currency)
 	{
-		bool isMystery = false;
+		bool priceParsed = false;
 		price = 0;
 		if(priceString.Contains(mysteryPriceSymbol))
 		{
 			priceString = string.Empty;
 			currency = Currency.Mystery;
-			isMystery = true;
+			priceParsed = true;
 		}
 		else if(priceString.EndsWith(gemPriceSymbol))
 		{
@@ -1634,12 +1634,12 @@ public class GlobalSettings : MonoBehaviour
 			currency = Currency.Flies;
 		}
 		
-		if(!isMystery)
+		if(!priceParsed)
 		{
-			isMystery = priceString.ToInt(out price);
+			priceParsed = priceString.ToInt(out price);
 		}
 		
-		return isMystery;
+		return priceParsed;
 	}
 	
 	
