@@ -825,12 +825,12 @@ public class GlobalSettings : MonoBehaviour
 	{
 		if(PlayerPrefs.HasKey("TTC"))
 		{
-			int turtleCount2 = PlayerPrefs.GetInt("TTC");
-			if(turtleCount2 > 0)
+			int turtleCount = PlayerPrefs.GetInt("TTC");
+			if(turtleCount > 0)
 			{
 				hasTurtle = true;
 			}
-			return turtleCount2;
+			return turtleCount;
 		}
 		return 0;
 	}
@@ -1321,7 +1321,7 @@ public class GlobalSettings : MonoBehaviour
 		
 		string[] infoSplit = frogInfoText.Split(textSplitterAlt);
 		
-		string[] yaySplit = null;
+		string[] originSplit = null;
 		string[] genderSplit = null;
 		string[] zodiacSplit = null;
 		string[] infoSplit1 = null;
@@ -1330,7 +1330,7 @@ public class GlobalSettings : MonoBehaviour
 		bool infoAvailable = (infoSplit.Length > 0);
 		if(infoAvailable)
 		{
-			yaySplit = new string[frogsTotal];
+			originSplit = new string[frogsTotal];
 			genderSplit = new string[frogsTotal];
 			zodiacSplit = new string[frogsTotal];
 			infoSplit1 = new string[frogsTotal];
@@ -1340,26 +1340,26 @@ public class GlobalSettings : MonoBehaviour
 			{
 				if(i < infoSplit.Length)
 				{
-					string[] infoSplitence = infoSplit[i].Split(textSplitterSub);
-					if(infoSplitence.Length > 0)
+					string[] infoParts = infoSplit[i].Split(textSplitterSub);
+					if(infoParts.Length > 0)
 					{
-						yaySplit[i] = infoSplitence[0];
+						originSplit[i] = infoParts[0];
 					}
-					if(infoSplitence.Length > 1)
+					if(infoParts.Length > 1)
 					{
-						genderSplit[i] = infoSplitence[1];
+						genderSplit[i] = infoParts[1];
 					}
-					if(infoSplitence.Length > 2)
+					if(infoParts.Length > 2)
 					{
-						zodiacSplit[i] = infoSplitence[2];
+						zodiacSplit[i] = infoParts[2];
 					}
-					if(infoSplitence.Length > 3)
+					if(infoParts.Length > 3)
 					{
-						infoSplit1[i] = infoSplitence[3];
+						infoSplit1[i] = infoParts[3];
 					}
-					if(infoSplitence.Length > 4)
+					if(infoParts.Length > 4)
 					{
-						advancementSplit[i] = infoSplitence[4];
+						advancementSplit[i] = infoParts[4];
 					}
 				}
 			}
@@ -1449,7 +1449,7 @@ public class GlobalSettings : MonoBehaviour
 			bool thereIsAName = (i < namesSplit.Length);
 			name = thereIsAName ? namesSplit[i]:"";
 			
-			bool hasInfo = (infoAvailable && i < yaySplit.Length && yaySplit[i] != null);
+			bool hasInfo = (infoAvailable && i < originSplit.Length && originSplit[i] != null);
 			bool hasGender = (infoAvailable && i < genderSplit.Length && genderSplit[i] != null);
 			bool hasZodiac = (infoAvailable && i < zodiacSplit.Length && zodiacSplit[i] != null);
 			bool hasInfo1 = (infoAvailable && i < infoSplit1.Length && infoSplit1[i] != null);
@@ -1457,7 +1457,7 @@ public class GlobalSettings : MonoBehaviour
 			
 			gender = hasGender ? HelpString.ToGender(genderSplit[i]) : Gender.Unknown;
 			zodiac = hasZodiac ? HelpString.ToZodiac(zodiacSplit[i]) : Zodiac.Unknown;
-			origin = hasInfo ? yaySplit[i] : "";
+			origin = hasInfo ? originSplit[i] : "";
 			info = hasInfo1 ? infoSplit1[i] : "";
 			reason = hasAdvancement ? advancementSplit[i] : "";
 			
