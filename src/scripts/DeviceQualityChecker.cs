@@ -19,9 +19,7 @@ public class DeviceQualityChecker : MonoBehaviour
 
 	public static Quality GetDeviceQuality ()
 	{
-		Quality quality = Quality.Invalid;
-
-		return quality;
+		return Quality.Invalid;
 	}
 
 	public static void DebugDeviceStats ()
