@@ -445,7 +445,7 @@ public class GlobalSettings : MonoBehaviour
 	public static string musicCreditsURL = "http://www.8bitweapon.com/music";
 	public static string shareMessageLink = "http://tiny.cc/n9apux";
 	public static string googlePlayRateAppUrl = "https://play.google.com/store/apps/details?id=com.fendaro.hoppyfrog2";
-	public static string amaZonRateAppUrl = "amzn://apps/android?p=com.fendaro.hoppyfrog2";
+	public static string amazonRateAppUrl = "amzn://apps/android?p=com.fendaro.hoppyfrog2";
 	public static string leaderboardID = "YOUR_LEADERBOARD_ID";
 	
 	private static int lastPurchasedFrog = -1;

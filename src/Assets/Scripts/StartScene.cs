@@ -236,7 +236,7 @@ public class StartScene : MonoBehaviour
         girderLine.SetPosition(1, new Vector3(girderBarTransform.position.x, girderBarTransform.position.y + 0.025f, girderBarTransform.position.z - 0.1f));
 
         if (IapManager.IsUsingAmazonStore) {
-            GlobalSettings.shareMessageLink = GlobalSettings.amaZonRateAppUrl;
+            GlobalSettings.shareMessageLink = GlobalSettings.amazonRateAppUrl;
         } else {
             GlobalSettings.shareMessageLink = GlobalSettings.googlePlayRateAppUrl;
         }
