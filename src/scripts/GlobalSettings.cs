@@ -64,7 +64,7 @@ public class GlobalSettings : MonoBehaviour
 	public static float timeLastChartboostAdd = -9999f;
 	public static float minimumChartboostInterval = 120f;
 	
-	public static string CHARTBOOST_AD_PAUSED9LEVEL = "CBLocationPause";
+	public static string CHARTBOOST_AD_PAUSEDLEVEL = "CBLocationPause";
 	public static string CHARTBOOST_AD_GAMEOVERLEVEL = "CBLocationLevelComplete";
 	public static string CHARTBOOST_AD_MAINMENU = "CBLocationMainMenu";
 
