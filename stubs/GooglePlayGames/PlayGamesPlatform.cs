@@ -79,12 +79,3 @@ namespace GooglePlayGames
 		}
 	}
 }
-
-namespace GooglePlayGames.BasicApi
-{
-	// The game imports this namespace and uses nothing in it; an empty namespace does not reach other assemblies,
-	// so this placeholder keeps it there.
-	internal static class NamespacePlaceholder
-	{
-	}
-}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GooglePlayGames.BasicApi;
 using GooglePlayGames;
 
 public class StartScene : MonoBehaviour
