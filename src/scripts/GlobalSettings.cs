@@ -64,7 +64,7 @@ public class GlobalSettings : MonoBehaviour
 	public static float timeLastChartboostAdd = -9999f;
 	public static float minimumChartboostInterval = 120f;
 	
-	public static string CHARTBOOST_AD_PAUSED9LEVEL = "CBLocationPause";
+	public static string CHARTBOOST_AD_PAUSEDLEVEL = "CBLocationPause";
 	public static string CHARTBOOST_AD_GAMEOVERLEVEL = "CBLocationLevelComplete";
 	public static string CHARTBOOST_AD_MAINMENU = "CBLocationMainMenu";
 
@@ -445,7 +445,7 @@ public class GlobalSettings : MonoBehaviour
 	public static string musicCreditsURL = "http://www.8bitweapon.com/music";
 	public static string shareMessageLink = "http://tiny.cc/n9apux";
 	public static string googlePlayRateAppUrl = "https://play.google.com/store/apps/details?id=com.fendaro.hoppyfrog2";
-	public static string amaZonRateAppUrl = "amzn://apps/android?p=com.fendaro.hoppyfrog2";
+	public static string amazonRateAppUrl = "amzn://apps/android?p=com.fendaro.hoppyfrog2";
 	public static string leaderboardID = "YOUR_LEADERBOARD_ID";
 	
 	private static int lastPurchasedFrog = -1;
@@ -825,12 +825,12 @@ public class GlobalSettings : MonoBehaviour
 	{
 		if(PlayerPrefs.HasKey("TTC"))
 		{
-			int turtleCount2 = PlayerPrefs.GetInt("TTC");
-			if(turtleCount2 > 0)
+			int turtleCount = PlayerPrefs.GetInt("TTC");
+			if(turtleCount > 0)
 			{
 				hasTurtle = true;
 			}
-			return turtleCount2;
+			return turtleCount;
 		}
 		return 0;
 	}
@@ -1321,7 +1321,7 @@ public class GlobalSettings : MonoBehaviour
 		
 		string[] infoSplit = frogInfoText.Split(textSplitterAlt);
 		
-		string[] yaySplit = null;
+		string[] originSplit = null;
 		string[] genderSplit = null;
 		string[] zodiacSplit = null;
 		string[] infoSplit1 = null;
@@ -1330,7 +1330,7 @@ public class GlobalSettings : MonoBehaviour
 		bool infoAvailable = (infoSplit.Length > 0);
 		if(infoAvailable)
 		{
-			yaySplit = new string[frogsTotal];
+			originSplit = new string[frogsTotal];
 			genderSplit = new string[frogsTotal];
 			zodiacSplit = new string[frogsTotal];
 			infoSplit1 = new string[frogsTotal];
@@ -1340,26 +1340,26 @@ public class GlobalSettings : MonoBehaviour
 			{
 				if(i < infoSplit.Length)
 				{
-					string[] infoSplitence = infoSplit[i].Split(textSplitterSub);
-					if(infoSplitence.Length > 0)
+					string[] infoParts = infoSplit[i].Split(textSplitterSub);
+					if(infoParts.Length > 0)
 					{
-						yaySplit[i] = infoSplitence[0];
+						originSplit[i] = infoParts[0];
 					}
-					if(infoSplitence.Length > 1)
+					if(infoParts.Length > 1)
 					{
-						genderSplit[i] = infoSplitence[1];
+						genderSplit[i] = infoParts[1];
 					}
-					if(infoSplitence.Length > 2)
+					if(infoParts.Length > 2)
 					{
-						zodiacSplit[i] = infoSplitence[2];
+						zodiacSplit[i] = infoParts[2];
 					}
-					if(infoSplitence.Length > 3)
+					if(infoParts.Length > 3)
 					{
-						infoSplit1[i] = infoSplitence[3];
+						infoSplit1[i] = infoParts[3];
 					}
-					if(infoSplitence.Length > 4)
+					if(infoParts.Length > 4)
 					{
-						advancementSplit[i] = infoSplitence[4];
+						advancementSplit[i] = infoParts[4];
 					}
 				}
 			}
@@ -1449,7 +1449,7 @@ public class GlobalSettings : MonoBehaviour
 			bool thereIsAName = (i < namesSplit.Length);
 			name = thereIsAName ? namesSplit[i]:"";
 			
-			bool hasInfo = (infoAvailable && i < yaySplit.Length && yaySplit[i] != null);
+			bool hasInfo = (infoAvailable && i < originSplit.Length && originSplit[i] != null);
 			bool hasGender = (infoAvailable && i < genderSplit.Length && genderSplit[i] != null);
 			bool hasZodiac = (infoAvailable && i < zodiacSplit.Length && zodiacSplit[i] != null);
 			bool hasInfo1 = (infoAvailable && i < infoSplit1.Length && infoSplit1[i] != null);
@@ -1457,7 +1457,7 @@ public class GlobalSettings : MonoBehaviour
 			
 			gender = hasGender ? HelpString.ToGender(genderSplit[i]) : Gender.Unknown;
 			zodiac = hasZodiac ? HelpString.ToZodiac(zodiacSplit[i]) : Zodiac.Unknown;
-			origin = hasInfo ? yaySplit[i] : "";
+			origin = hasInfo ? originSplit[i] : "";
 			info = hasInfo1 ? infoSplit1[i] : "";
 			reason = hasAdvancement ? advancementSplit[i] : "";
 			
@@ -1465,7 +1465,7 @@ public class GlobalSettings : MonoBehaviour
 			order = hasOrder ? frogPos[i] : 0;
 			
 			bool hasPrice;
-			bool isMystery = false;
+			bool priceParsed = false;
 			bool foundSale;
 			bool isOnSale;
 			
@@ -1475,7 +1475,7 @@ public class GlobalSettings : MonoBehaviour
 			if(hasPrice = i < pricesSplit.Length)
 			{
 				var frogPriceString = pricesSplit[i];
-				isMystery = ParseFrogPrice(frogPriceString, out price, out currency);
+				priceParsed = ParseFrogPrice(frogPriceString, out price, out currency);
 			}
 			else
 			{
@@ -1545,7 +1545,7 @@ public class GlobalSettings : MonoBehaviour
 			bool isNew = showNewFrogs && !(i < newFrogsStartAtNumber);
 			
 			finalAttrs[i] = new FrogAttrs(i, name, origin, gender, zodiac, info, reason, order, offset, offsetPara, price, currency, salePrice, saleCuurency, owned, isNew,
-			                              thereIsAName, hasInfo, hasGender, hasZodiac, hasInfo1, hasAdvancement, hasOrder, hasOffset, offsetValid, hasPrice, isMystery, foundSale, isOnSale);
+			                              thereIsAName, hasInfo, hasGender, hasZodiac, hasInfo1, hasAdvancement, hasOrder, hasOffset, offsetValid, hasPrice, priceParsed, foundSale, isOnSale);
 		}
 		
 		frogAttrs = finalAttrs;
@@ -1616,13 +1616,13 @@ public class GlobalSettings : MonoBehaviour
 	//Parse string into proper stucts
 	private static bool ParseFrogPrice(string priceString, out int price, out Currency currency)
 	{
-		bool isMystery = false;
+		bool priceParsed = false;
 		price = 0;
 		if(priceString.Contains(mysteryPriceSymbol))
 		{
 			priceString = string.Empty;
 			currency = Currency.Mystery;
-			isMystery = true;
+			priceParsed = true;
 		}
 		else if(priceString.EndsWith(gemPriceSymbol))
 		{
@@ -1634,12 +1634,12 @@ public class GlobalSettings : MonoBehaviour
 			currency = Currency.Flies;
 		}
 		
-		if(!isMystery)
+		if(!priceParsed)
 		{
-			isMystery = priceString.ToInt(out price);
+			priceParsed = priceString.ToInt(out price);
 		}
 		
-		return isMystery;
+		return priceParsed;
 	}
 	
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GooglePlayGames.BasicApi;
 using GooglePlayGames;
 
 public class StartScene : MonoBehaviour
@@ -236,7 +235,7 @@ public class StartScene : MonoBehaviour
         girderLine.SetPosition(1, new Vector3(girderBarTransform.position.x, girderBarTransform.position.y + 0.025f, girderBarTransform.position.z - 0.1f));
 
         if (IapManager.IsUsingAmazonStore) {
-            GlobalSettings.shareMessageLink = GlobalSettings.amaZonRateAppUrl;
+            GlobalSettings.shareMessageLink = GlobalSettings.amazonRateAppUrl;
         } else {
             GlobalSettings.shareMessageLink = GlobalSettings.googlePlayRateAppUrl;
         }
@@ -349,7 +348,7 @@ public class StartScene : MonoBehaviour
             {
                 Debug.Log("LOADING LEVEL 2: Here");
                 DestroyBannerAd();
-                Application.LoadLevel(2);
+                Application.LoadLevel(GlobalSettings.sceneMain);
             }
         }
 
@@ -381,7 +380,7 @@ public class StartScene : MonoBehaviour
 
                 Helpers.ShowItem(loadingText);
                 DestroyBannerAd();
-                Application.LoadLevel(3);
+                Application.LoadLevel(GlobalSettings.sceneShop);
             }
             else if (Helpers.CheckButtonHit(settingsButton))
             {
@@ -389,7 +388,7 @@ public class StartScene : MonoBehaviour
 
                 Helpers.ShowItem(loadingText);
                 DestroyBannerAd();
-                Application.LoadLevel(5);
+                Application.LoadLevel(GlobalSettings.sceneSettings);
             }           
             else if (Helpers.CheckButtonHit(leaderboardButton))
             {
@@ -425,7 +424,7 @@ public class StartScene : MonoBehaviour
                 GlobalSettings.redirectToMainMenuAfterGiftScene = true;
 
                 DestroyBannerAd();
-                Application.LoadLevel(4);
+                Application.LoadLevel(GlobalSettings.sceneGift);
             }
             else if (Helpers.CheckButtonHit(snakeButton) && greenSnakeShown)
             {
