@@ -244,8 +244,7 @@ public class HelpString : MonoBehaviour
     /// <param name="character">Character.</param>
     public static int ToAscii(char character)
     {
-        int integer = character;
-        return integer;
+        return character;
     }
     /// <summary>
     /// Converts a text character to it'd ASCII equivalent.
@@ -262,8 +261,7 @@ public class HelpString : MonoBehaviour
         {
             return -2;
         }
-        int asciiNum = ToAscii(text.ToCharArray()[0]);
-        return asciiNum;
+        return ToAscii(text.ToCharArray()[0]);
     }
     #region Concat()
     #region Simples
@@ -1744,9 +1742,8 @@ public class HelpString : MonoBehaviour
                     }
                 }
 
-                string[] halves = new string[] { CharsBefore(nextWord, indexOfTag), CharsAfter(nextWord, (indexOfTag + (newLineTag.Length * tagLength) - 1)) };
-                string firstHalf = halves[0];
-                string secondHalf = halves[1];
+                string firstHalf = CharsBefore(nextWord, indexOfTag);
+                string secondHalf = CharsAfter(nextWord, (indexOfTag + (newLineTag.Length * tagLength) - 1));
 
                 bool wordAdded = WordAdded(ref separateLine, firstHalf, lineLength);
 
@@ -1831,8 +1828,7 @@ public class HelpString : MonoBehaviour
 
         if (stringWords.Length <= 1 && !lowerFirst)
         {
-            string stringLook = Concat(char.ToUpper(inputString[0]), ClipStart(inputString));
-            return stringLook;
+            return Concat(char.ToUpper(inputString[0]), ClipStart(inputString));
         }
 
         string final = null;
@@ -2096,17 +2092,12 @@ public class HelpString : MonoBehaviour
     public static string ToTime(float seconds)
     {
         float timeCalc = seconds;
-        int finalTimeUnit = 0;
-
-        string scaledTimeString = null;
 
         for (int i = 0; i < timeUnits.Count; i++)
         {
             if (timeCalc < timeUnits[i].inNext || i == timeUnits.Count - 1)
             {
-                finalTimeUnit = i;
-                scaledTimeString = timeUnits[finalTimeUnit].ToString(timeCalc);
-                return scaledTimeString;
+                return timeUnits[i].ToString(timeCalc);
             }
             timeCalc = timeCalc / timeUnits[i].inNext;
         }
