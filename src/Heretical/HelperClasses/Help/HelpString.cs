@@ -1196,30 +1196,30 @@ public class HelpString : MonoBehaviour
     /// </para></summary>
     /// <returns>The pad.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string Pad(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string Pad(string text, int spaces)
     {
-        return Whitespace(text, minLength);
+        return Whitespace(text, spaces);
     }
     /// <summary>/// <para>
     /// Pads the specified string with a given number of spaces after it.
     /// </para></summary>
     /// <returns>The pad after.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string PadAfter(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string PadAfter(string text, int spaces)
     {
-        return Whitespace(text, minLength, false);
+        return Whitespace(text, spaces, false);
     }
     /// <summary>/// <para>
     /// Pads the specified string with a given number of spaces before it.
     /// </para></summary>
     /// <returns>The pad before.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string PadBefore(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string PadBefore(string text, int spaces)
     {
-        return Whitespace(text, minLength);
+        return Whitespace(text, spaces);
     }
 
     /// <summary>/// <para>
@@ -2067,11 +2067,11 @@ public class HelpString : MonoBehaviour
             }
         }
 
-        public string ToString(float ammount)
+        public string ToString(float amount)
         {
-            string final = Mathf.Abs(ammount) <= 1 ? name : Plural(name);
+            string final = Mathf.Abs(amount) <= 1 ? name : Plural(name);
 
-            return ConcatSpaced(ammount.ToString(decimalFormat), final);
+            return ConcatSpaced(amount.ToString(decimalFormat), final);
         }
     }
 
@@ -2372,10 +2372,10 @@ public class HelpString : MonoBehaviour
     }
     public static string ToPercent(float value, float minimum, float maximum, bool reverse, bool roundUp)
     {
-        float num = HelpMath.ToPercent(value, minimum, maximum, reverse);
-        num = num * 100;
-        num = HelpMath.Rounded(num, roundUp);
-        return HelpString.Concat(num.ToString("0"), "%");
+        float percent = HelpMath.ToPercent(value, minimum, maximum, reverse);
+        percent = percent * 100;
+        percent = HelpMath.Rounded(percent, roundUp);
+        return HelpString.Concat(percent.ToString("0"), "%");
     }
 
     public static string ToPercentInt(int value, int maximum)
@@ -2400,10 +2400,10 @@ public class HelpString : MonoBehaviour
     }
     public static string ToPercentInt(int value, int minimum, int maximum, bool reverse, bool roundUp)
     {
-        float num = HelpMath.ToPercentInt(value, minimum, maximum, reverse);
-        num = num * 100;
-        num = HelpMath.Rounded(num, roundUp);
-        return HelpString.Concat(num.ToString("0"), "%");
+        float percent = HelpMath.ToPercentInt(value, minimum, maximum, reverse);
+        percent = percent * 100;
+        percent = HelpMath.Rounded(percent, roundUp);
+        return HelpString.Concat(percent.ToString("0"), "%");
     }
     #endregion
 }
