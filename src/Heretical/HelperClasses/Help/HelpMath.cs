@@ -215,7 +215,7 @@ public static class HelpMath
     /// <param name="reverse">If set to <c>true</c> the maximum gives 0 and the minimum 1.</param>
     public static float ToPercentInt(int value, int min, int max, bool reverse)
     {
-        return ToPercent((float)value, (float)min, (float)max, reverse);
+        return ToPercent(value, min, max, reverse);
     }
     #endregion
 
