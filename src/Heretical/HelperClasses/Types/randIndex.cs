@@ -1,7 +1,7 @@
 // A random index below a count that never repeats the last one, and remembers it
 public class randIndex
 {
-	private HelpMath.RandomIndex index;
+	private HelpMath.RandomIndex randomIndex;
 	private int count;
 
 	// The index picked last
@@ -10,7 +10,7 @@ public class randIndex
 	public randIndex( int count )
 	{
 		this.count = count;
-		index = new HelpMath.RandomIndex( count );
+		randomIndex = new HelpMath.RandomIndex( count );
 	}
 
 	// Picks the next random index (not the same as the last)
@@ -18,7 +18,7 @@ public class randIndex
 	{
 		get
 		{
-			value = index.GetNext();
+			value = randomIndex.GetNext();
 			return value;
 		}
 	}
@@ -26,7 +26,7 @@ public class randIndex
 	// Picks this index instead of a random one
 	public int ForcedTo( int forcedIndex )
 	{
-		value = index.ForceTo( forcedIndex );
+		value = randomIndex.ForceTo( forcedIndex );
 		return value;
 	}
 
