@@ -1,4 +1,4 @@
-// An integer kept as a float (only named by number; nothing uses it yet)
+// An integer kept as a float (named only by number, which does not use it)
 public struct floatedInt
 {
 }

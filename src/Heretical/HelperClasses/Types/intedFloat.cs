@@ -1,4 +1,4 @@
-// A float kept as an integer (only named by number; nothing uses it yet)
+// A float kept as an integer (named only by number, which does not use it)
 public struct intedFloat
 {
 }
