@@ -244,8 +244,7 @@ public class HelpString : MonoBehaviour
     /// <param name="character">Character.</param>
     public static int ToAscii(char character)
     {
-        int integer = character;
-        return integer;
+        return character;
     }
     /// <summary>
     /// Converts a text character to it'd ASCII equivalent.
@@ -262,8 +261,7 @@ public class HelpString : MonoBehaviour
         {
             return -2;
         }
-        int asciiNum = ToAscii(text.ToCharArray()[0]);
-        return asciiNum;
+        return ToAscii(text.ToCharArray()[0]);
     }
     #region Concat()
     #region Simples
@@ -1198,30 +1196,30 @@ public class HelpString : MonoBehaviour
     /// </para></summary>
     /// <returns>The pad.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string Pad(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string Pad(string text, int spaces)
     {
-        return Whitespace(text, minLength);
+        return Whitespace(text, spaces);
     }
     /// <summary>/// <para>
     /// Pads the specified string with a given number of spaces after it.
     /// </para></summary>
     /// <returns>The pad after.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string PadAfter(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string PadAfter(string text, int spaces)
     {
-        return Whitespace(text, minLength, false);
+        return Whitespace(text, spaces, false);
     }
     /// <summary>/// <para>
     /// Pads the specified string with a given number of spaces before it.
     /// </para></summary>
     /// <returns>The pad before.</returns>
     /// <param name="text">Text.</param>
-    /// <param name="minLength">Number of spaces.</param>
-    public static string PadBefore(string text, int minLength)
+    /// <param name="spaces">Number of spaces.</param>
+    public static string PadBefore(string text, int spaces)
     {
-        return Whitespace(text, minLength);
+        return Whitespace(text, spaces);
     }
 
     /// <summary>/// <para>
@@ -1744,9 +1742,8 @@ public class HelpString : MonoBehaviour
                     }
                 }
 
-                string[] halves = new string[] { CharsBefore(nextWord, indexOfTag), CharsAfter(nextWord, (indexOfTag + (newLineTag.Length * tagLength) - 1)) };
-                string firstHalf = halves[0];
-                string secondHalf = halves[1];
+                string firstHalf = CharsBefore(nextWord, indexOfTag);
+                string secondHalf = CharsAfter(nextWord, (indexOfTag + (newLineTag.Length * tagLength) - 1));
 
                 bool wordAdded = WordAdded(ref separateLine, firstHalf, lineLength);
 
@@ -1831,8 +1828,7 @@ public class HelpString : MonoBehaviour
 
         if (stringWords.Length <= 1 && !lowerFirst)
         {
-            string stringLook = Concat(char.ToUpper(inputString[0]), ClipStart(inputString));
-            return stringLook;
+            return Concat(char.ToUpper(inputString[0]), ClipStart(inputString));
         }
 
         string final = null;
@@ -2071,11 +2067,11 @@ public class HelpString : MonoBehaviour
             }
         }
 
-        public string ToString(float ammount)
+        public string ToString(float amount)
         {
-            string final = Mathf.Abs(ammount) <= 1 ? name : Plural(name);
+            string final = Mathf.Abs(amount) <= 1 ? name : Plural(name);
 
-            return ConcatSpaced(ammount.ToString(decimalFormat), final);
+            return ConcatSpaced(amount.ToString(decimalFormat), final);
         }
     }
 
@@ -2096,17 +2092,12 @@ public class HelpString : MonoBehaviour
     public static string ToTime(float seconds)
     {
         float timeCalc = seconds;
-        int finalTimeUnit = 0;
-
-        string scaledTimeString = null;
 
         for (int i = 0; i < timeUnits.Count; i++)
         {
             if (timeCalc < timeUnits[i].inNext || i == timeUnits.Count - 1)
             {
-                finalTimeUnit = i;
-                scaledTimeString = timeUnits[finalTimeUnit].ToString(timeCalc);
-                return scaledTimeString;
+                return timeUnits[i].ToString(timeCalc);
             }
             timeCalc = timeCalc / timeUnits[i].inNext;
         }
@@ -2381,10 +2372,10 @@ public class HelpString : MonoBehaviour
     }
     public static string ToPercent(float value, float minimum, float maximum, bool reverse, bool roundUp)
     {
-        float num = HelpMath.ToPercent(value, minimum, maximum, reverse);
-        num = num * 100;
-        num = HelpMath.Rounded(num, roundUp);
-        return HelpString.Concat(num.ToString("0"), "%");
+        float percent = HelpMath.ToPercent(value, minimum, maximum, reverse);
+        percent = percent * 100;
+        percent = HelpMath.Rounded(percent, roundUp);
+        return HelpString.Concat(percent.ToString("0"), "%");
     }
 
     public static string ToPercentInt(int value, int maximum)
@@ -2409,10 +2400,10 @@ public class HelpString : MonoBehaviour
     }
     public static string ToPercentInt(int value, int minimum, int maximum, bool reverse, bool roundUp)
     {
-        float num = HelpMath.ToPercentInt(value, minimum, maximum, reverse);
-        num = num * 100;
-        num = HelpMath.Rounded(num, roundUp);
-        return HelpString.Concat(num.ToString("0"), "%");
+        float percent = HelpMath.ToPercentInt(value, minimum, maximum, reverse);
+        percent = percent * 100;
+        percent = HelpMath.Rounded(percent, roundUp);
+        return HelpString.Concat(percent.ToString("0"), "%");
     }
     #endregion
 }
