@@ -167,7 +167,6 @@ public partial class GamePlay : MonoBehaviour {
 	public float crabYOffset = -2.1f;
 	public float crocYOffset = 2.6f;
 	public float squidYOffset = 0.5f;
-	public float spearYOffset = 1.0f;
 	#endregion
 
 	#region Movement: jump, parachute, flap, swim

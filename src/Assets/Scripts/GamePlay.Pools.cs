@@ -573,7 +573,7 @@ mysteryUfoFrames.Hide();
 	    }
 	    if(includeFly)
 	    {
-		    Vector3 flyPos = new Vector3(firePos.x, firePos.y + spearYOffset, firePos.z);
+		    Vector3 flyPos = new Vector3(firePos.x, firePos.y + 1f, firePos.z);
 		    AddFly(flyPos);
 	    }
     }
@@ -614,7 +614,7 @@ mysteryUfoFrames.Hide();
 	    }
 	    if(lastWasUpDownPlatform)
 	    {
-		    Vector3 flyPos = new Vector3(catPos.x, catPos.y + flyingChuteGravityForce, catPos.z);
+		    Vector3 flyPos = new Vector3(catPos.x, catPos.y + 2.5f, catPos.z);
 		    AddFly(flyPos);
 	    }
 	    else
@@ -663,7 +663,6 @@ mysteryUfoFrames.Hide();
 	    {
 		    addParkSharkCount = 0;
 	    }
-	    Vector3 flyPos = new Vector3(sharkPos.x, sharkPos.y + flyingChuteGravityForce, sharkPos.z);
     }
 
     bool GetIsAddingSecretPipe()
@@ -711,7 +710,7 @@ mysteryUfoFrames.Hide();
 		    addSteamPipeCount = 0;
 	    }
 
-	    Vector3 flyPos = new Vector3(steamPos.x + 1f, steamPos.y + spearYOffset, steamPos.z);
+	    Vector3 flyPos = new Vector3(steamPos.x + 1f, steamPos.y + 1f, steamPos.z);
 	    AddFly(flyPos);
     }
 
@@ -736,7 +735,7 @@ mysteryUfoFrames.Hide();
 		    addSpiderCount = 0;
 	    }
 
-	    Vector3 flyPos = new Vector3(spiderPos.x + spearYOffset, spiderPos.y, spiderPos.z);
+	    Vector3 flyPos = new Vector3(spiderPos.x + 1f, spiderPos.y, spiderPos.z);
 	    AddFly(flyPos);
     }
 }

@@ -27,7 +27,7 @@ public partial class GamePlay : MonoBehaviour
 		if (addSquidCount >= squidBuffer.Length)
 			addSquidCount = 0;
 		
-		Vector3 flyPos = new Vector3(squidPos.x + spearYOffset, squidPos.y, squidPos.z);
+		Vector3 flyPos = new Vector3(squidPos.x + 1.0f, squidPos.y, squidPos.z);
 		AddFly(flyPos);
 	}
 	
@@ -265,7 +265,7 @@ public partial class GamePlay : MonoBehaviour
 		if (platformType == Platform.PlatformType.PLATFORM_FALL)
 			AddNextLetter(new Vector3(platformPos.x, platformPos.y - 1.0f, platformPos.z), LetterDifficulty.LETTER_MEDIUM);
 		else if (platformType == Platform.PlatformType.PLATFORM_UP_DOWN)
-			AddNextLetter(new Vector3(platformPos.x + spearYOffset, platformPos.y + 4.0f, platformPos.z), LetterDifficulty.LETTER_EASY);
+			AddNextLetter(new Vector3(platformPos.x + 1.0f, platformPos.y + 4.0f, platformPos.z), LetterDifficulty.LETTER_EASY);
 		
 		addPlatformCount++;
 		if (addPlatformCount >= platformBuffer.Length)
@@ -520,7 +520,7 @@ public partial class GamePlay : MonoBehaviour
 			bool addedHardPosition = AddNextLetter(letterPos, LetterDifficulty.LETTER_HARD);
 			if (!addedHardPosition)
 			{
-				bool addedMediumPos = AddNextLetter(new Vector3(groundPos.x + 3.75f, groundPos.y + flyingChuteGravityForce, groundPos.z - 0.1f), LetterDifficulty.LETTER_MEDIUM);
+				bool addedMediumPos = AddNextLetter(new Vector3(groundPos.x + 3.75f, groundPos.y + 2.5f, groundPos.z - 0.1f), LetterDifficulty.LETTER_MEDIUM);
 				if (!addedMediumPos)
 				{
 					Vector3 flyPos  = new Vector3(groundPos.x + 1.5f, groundPos.y + 4.0f, groundPos.z - 0.1f);
@@ -539,7 +539,7 @@ public partial class GamePlay : MonoBehaviour
 			
 			if (addedDoubleBoostBefore)
 			{
-				if (UnityEngine.Random.Range(0, scoreNeededToSeeXeno) >= 5)
+				if (UnityEngine.Random.Range(0, 10) >= 5)
 				{
 					Vector3 firePos  = new Vector3(groundPos.x + 1.0f, groundPos.y + parkFireYOffset, fireMaster.transform.position.z);
 					AddFire(firePos, true);
@@ -561,7 +561,7 @@ public partial class GamePlay : MonoBehaviour
 			segmentNextLand = segmentsAdded + UnityEngine.Random.Range(4,7);
 			addingGroundSection = false;
 		
-			AddBoost(new Vector3(groundPos.x - squidYOffset, groundPos.y + boostYOffset, boostMaster.transform.position.z));
+			AddBoost(new Vector3(groundPos.x - 0.5f, groundPos.y + boostYOffset, boostMaster.transform.position.z));
 			parkMode = false;
 			lastWasParkBoost = true;
 			
@@ -589,7 +589,7 @@ public partial class GamePlay : MonoBehaviour
 				if (currentScore > GlobalSettings.mediumDifficultyScore)
 				{
 					// hazards now only added after medium difficulty threshold met
-					int randomSwitch = UnityEngine.Random.Range(0, scoreNeededToSeeXeno);
+					int randomSwitch = UnityEngine.Random.Range(0, 10);
 					if (randomSwitch <= 3)
 					{
 						Vector3 snakePos  = new Vector3(groundPos.x, groundPos.y + snakeYOffset, snakeMaster.transform.position.z);
@@ -624,7 +624,7 @@ public partial class GamePlay : MonoBehaviour
 
 				if (currentScore > GlobalSettings.hardDifficultyScore)
 				{
-					randomBaddieSwitch = UnityEngine.Random.Range(0, scoreNeededToSeeXeno);
+					randomBaddieSwitch = UnityEngine.Random.Range(0, 10);
 				}	
 				else if (currentScore > GlobalSettings.mediumDifficultyScore) // medium difficulty
 				{
@@ -729,7 +729,7 @@ public partial class GamePlay : MonoBehaviour
 				int randomBaddieSwitch = 0;
 				if (currentScore > GlobalSettings.hardDifficultyScore)
 				{
-					randomBaddieSwitch = UnityEngine.Random.Range(0, scoreNeededToSeeXeno);
+					randomBaddieSwitch = UnityEngine.Random.Range(0, 10);
 				}		
 				else if (currentScore > GlobalSettings.mediumDifficultyScore) // medium difficulty
 				{
@@ -822,7 +822,7 @@ public partial class GamePlay : MonoBehaviour
 			}
 			else
 			{
-				int randomBaddieSwitch = UnityEngine.Random.Range(0, scoreNeededToSeeXeno);
+				int randomBaddieSwitch = UnityEngine.Random.Range(0, 10);
 		
 				if (randomBaddieSwitch < 4 || lastLandWasBlank)
 				{
@@ -930,7 +930,7 @@ public partial class GamePlay : MonoBehaviour
 			}
 			else
 			{
-				int randomBaddieSwitch = UnityEngine.Random.Range(0, scoreNeededToSeeXeno);
+				int randomBaddieSwitch = UnityEngine.Random.Range(0, 10);
 				if (randomBaddieSwitch < 4 || lastLandWasBlank)
 				{
 					// steam pipe

@@ -87,7 +87,7 @@ public partial class GamePlay : MonoBehaviour
                     parkMode = false;
                     lastWasUpDownPlatform = false;
                 }
-                else if (Random.Range(0, scoreNeededToSeeXeno) >= 5 && !shortBuildingMode)
+                else if (Random.Range(0, 10) >= 5 && !shortBuildingMode)
                 {
                     if (parksInARowCounter < 2) // fits into the park requirement
                     {
@@ -132,15 +132,15 @@ public partial class GamePlay : MonoBehaviour
                     }
                     else if (currentScore < 50)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 13);
+                        groundSegmentsLength = Random.Range(10, 13);
                     }
                     else if (currentScore < 100)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 15);
+                        groundSegmentsLength = Random.Range(10, 15);
                     }
                     else if (currentScore < 150)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 22);
+                        groundSegmentsLength = Random.Range(10, 22);
                     }
                     else
                     {
@@ -226,7 +226,7 @@ public partial class GamePlay : MonoBehaviour
 
     private float GetRandomPlatformYPos()
     {
-        float randomYPos = Random.Range(0, scoreNeededToSeeXeno);
+        float randomYPos = Random.Range(0, 10);
         return randomYPos / 10.0f;
     }
 

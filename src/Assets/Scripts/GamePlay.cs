@@ -214,16 +214,16 @@ public partial class GamePlay : MonoBehaviour {
 		
 
 		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, 0.5f, topMargin + 0.83f, pauseButton, mainCamera );
-		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, spearYOffset, topMargin + squidYOffset, gemIcon, mainCamera );
+		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, 1.0f, topMargin + 0.5f, gemIcon, mainCamera );
 		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, 0.5f, topMargin + 1.4f, gemIconSmall, mainCamera );
 		
 		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_RIGHT, 0.9f, topMargin + 0.2f, scoreText.transform, mainCamera );
-		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_RIGHT, 0.5f, topMargin + squidYOffset, flyScoreIcon.transform, mainCamera );
+		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_RIGHT, 0.5f, topMargin + 0.5f, flyScoreIcon.transform, mainCamera );
 		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_RIGHT, 0.4f, topMargin + 1.1f, bestScoreText.transform, mainCamera );
-		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, 1.4f, topMargin + squidYOffset, miniLetterMaster.transform, mainCamera );
+		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_TOP_LEFT, 1.4f, topMargin + 0.5f, miniLetterMaster.transform, mainCamera );
 		
-		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_BOTTOM_RIGHT, squidYOffset, 0.5f, recordButtonUp, mainCamera );
-		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_BOTTOM_RIGHT, squidYOffset, 0.5f, recordButtonDown, mainCamera );
+		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_BOTTOM_RIGHT, 0.5f, 0.5f, recordButtonUp, mainCamera );
+		Helpers.SetTransformRelativeToCorner( Helpers.GUICorner.CORNER_BOTTOM_RIGHT, 0.5f, 0.5f, recordButtonDown, mainCamera );
 		Helpers.HideItem( recordButtonUp );
 		Helpers.HideItem( recordButtonDown );
 		
@@ -295,7 +295,7 @@ public partial class GamePlay : MonoBehaviour {
 		Helpers.HideItem(steamPipeMaster.transform);
 		
 		char[] getUnityVersion = Application.unityVersion.ToCharArray();
-		unityVersion = ( ((int)getUnityVersion[0] - teleNumber) * 100 ) + (((int)getUnityVersion[2] - teleNumber) * scoreNeededToSeeXeno) + ((int)getUnityVersion[4] - teleNumber);
+		unityVersion = ( (getUnityVersion[0] - '0') * 100 ) + ((getUnityVersion[2] - '0') * 10) + (getUnityVersion[4] - '0');
 		
 		bool tempAllowVideoSharing = false;
 		
