@@ -202,12 +202,12 @@ public partial class GamePlay : MonoBehaviour
             if (PlayerSurvived(AttackType.Croc))
             {
                 bool isCrocDeadlyBite = false;
-                bool playerHasVikingHelmet = true;
+                bool crocCanEatPlayer = true;
                 if (thePlayerScript.IsCrocProof())
                 {
-                    playerHasVikingHelmet = false;
+                    crocCanEatPlayer = false;
                 }
-                TellCrocIfCanEatPlayer(isCrocDeadlyBite, playerHasVikingHelmet);
+                TellCrocIfCanEatPlayer(isCrocDeadlyBite, crocCanEatPlayer);
                 if (showingScubaInCroc)
                 {
                     if (thePlayerScript.IsCrocProof() && GlobalSettings.IsFrogUnowned(scubaNumber))

@@ -350,9 +350,9 @@ public partial class GamePlay : MonoBehaviour {
 		if (ShouldShowFreeGiftButton()) {
 			Helpers.HideItem(shopCounterEndgameMenu);
 			float yOffset = -1.0f; // hidden but will flicker on
-			Vector3 rateButtonPos = freeGiftButtonFrame1.transform.localPosition;
-			freeGiftButtonFrame1.transform.localPosition = new Vector3(rateButtonPos.x, yOffset, rateButtonPos.z);
-			freeGiftButtonFrame2.transform.localPosition = new Vector3(rateButtonPos.x, yOffset, rateButtonPos.z);
+			Vector3 giftButtonPos = freeGiftButtonFrame1.transform.localPosition;
+			freeGiftButtonFrame1.transform.localPosition = new Vector3(giftButtonPos.x, yOffset, giftButtonPos.z);
+			freeGiftButtonFrame2.transform.localPosition = new Vector3(giftButtonPos.x, yOffset, giftButtonPos.z);
 			notificationFreeGiftButtonShown = true;
 		} else if (ShouldShowEarnFliesButton()) {
 			GlobalSettings.ClearGamesPlayedFliesForAdOffer();

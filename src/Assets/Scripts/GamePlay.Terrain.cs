@@ -6,9 +6,9 @@ public partial class GamePlay : MonoBehaviour
 	// squid
 	private void AddSquid(Vector3 squidPos)
 	{
-		int squidBatSwitch = UnityEngine.Random.Range(0, 2);
+		int randomLetterSwitch = UnityEngine.Random.Range(0, 2);
 		
-		if (squidBatSwitch == 1)
+		if (randomLetterSwitch == 1)
 		{
 			bool addedHardPosition = AddNextLetter(new Vector3(squidPos.x, squidPos.y + 0.65f, squidPos.z - 0.1f), LetterDifficulty.LETTER_HARD);
 			if (!addedHardPosition)
@@ -529,8 +529,8 @@ public partial class GamePlay : MonoBehaviour
 			}
 				
 			// shark
-			Vector3 snakePos  = new Vector3(groundPos.x + 0.3f, groundPos.y - 1.3f, groundPos.z - 0.6f);
-			AddParkShark(snakePos);
+			Vector3 sharkPos  = new Vector3(groundPos.x + 0.3f, groundPos.y - 1.3f, groundPos.z - 0.6f);
+			AddParkShark(sharkPos);
 		}
 		else if (currentGroundSegment == (groundSegmentsLength - 2))
 		{
@@ -598,8 +598,8 @@ public partial class GamePlay : MonoBehaviour
 					}	
 					else if (randomSwitch <= 7)
 					{
-						Vector3 snakePos  = new Vector3(groundPos.x, groundPos.y + spiderYOffset, spiderMaster.transform.position.z);
-						AddSpider(snakePos);
+						Vector3 spiderPos  = new Vector3(groundPos.x, groundPos.y + spiderYOffset, spiderMaster.transform.position.z);
+						AddSpider(spiderPos);
 						lastLandWasBlank = false;
 					}
 					else

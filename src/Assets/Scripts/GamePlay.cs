@@ -158,7 +158,7 @@ public partial class GamePlay : MonoBehaviour {
 		
 		moveVelocity.x = 4.0f;
 
-		int poosInABubble = 5;
+		int poolSize = 5;
 		
 		chopperBuffer = new Chopper[4];
 		eelBuffer = new Eel[4];
@@ -177,11 +177,11 @@ public partial class GamePlay : MonoBehaviour {
 		spiderBuffer = new Spider[8];
 		squidBuffer = new Squid[8];
 		
-		platformBuffer = new Platform[poosInABubble];
-		cloudPool = new Cloud[poosInABubble];
-		rafterPool = new Rafter[poosInABubble];
+		platformBuffer = new Platform[poolSize];
+		cloudPool = new Cloud[poolSize];
+		rafterPool = new Rafter[poolSize];
 		flyBuffer = new Fly[50];
-		groundSliceBuffer = new Transform[poosInABubble];
+		groundSliceBuffer = new Transform[poolSize];
 		groundPool = new Ground[5];
 		groundPoolLHS = new Ground[3];
 		groundPoolRHS = new Ground[3];

@@ -317,7 +317,7 @@ public class PlayerScript : MonoBehaviour
 		int? currentAlternateNumber;
 		bool canPlayIfPlayerIsDead;
 
-		public SoundEffectType(int? startingNumber, bool canPlayerAfterDeath, AudioSource[] audioSources, SoundData[] audioData = null)
+		public SoundEffectType(int? startingNumber, bool canPlayAfterDeath, AudioSource[] audioSources, SoundData[] audioData = null)
 		{
 			bool usingData = (audioData != null && audioData.Length > 0);
 
@@ -348,7 +348,7 @@ public class PlayerScript : MonoBehaviour
 			}
 
 			currentNumber = startingNumber;
-			canPlayIfPlayerIsDead = canPlayerAfterDeath;
+			canPlayIfPlayerIsDead = canPlayAfterDeath;
 		}
 
 		public void SetCurrent(int? newCurrentNumber)
