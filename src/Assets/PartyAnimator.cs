@@ -64,7 +64,7 @@ public class PartyAnimator : MonoBehaviour {
 
                 if (scalePartyWindows)
                 {
-                    Vector2 startScaleOffState = (Vector2) partyWindows[0].localScale; 
+                    Vector2 startScaleOffState = partyWindows[0].localScale; 
                     partyWindowsScale = new HelpMath.RangePair(startScaleOffState, partyWindowsScaleAmnt);
                 }
             }

@@ -621,7 +621,7 @@ public partial class GamePlay : MonoBehaviour
             Debug.Log("BEFORE:gemsToShowAsSmall:" + gemsToShowAsSmall);
             if (gemsToShowAsSmall > 1)
             {
-                Transform newGemSmall = (Transform)Instantiate(gemIconSmall);
+                Transform newGemSmall = Instantiate(gemIconSmall);
                 float newGemXPos = gemIconSmall.transform.position.x + ((gemsToShowAsSmall - 1) * gemSmallIconGap);
 
                 Debug.Log("^^^^^^^^^^^^^^gemsToShowAsSmall:" + gemsToShowAsSmall + "^^^^^^^^^^^^^^^^^^^^ newGemXPos:" + newGemXPos + " gemIconSmall.transform.position.x:" + gemIconSmall.transform.position.x);

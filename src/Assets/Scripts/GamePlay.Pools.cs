@@ -30,7 +30,7 @@ public partial class GamePlay : MonoBehaviour {
 	    float gap = 0.5f;
 	    for (int c = 0; c < wordLength; c++)
 	    {
-		    miniLetters[c] = Instantiate(miniLetterMaster) as Letter;
+		    miniLetters[c] = Instantiate(miniLetterMaster);
 		    miniLetters[c].transform.parent = mainCamera.transform;
 		    miniLetters[c].InitLetter(new Vector3(0,0,0), currentWordArray[c], false);
 		    miniLetters[c].transform.localPosition = new Vector3(miniLetterMaster.transform.localPosition.x + (gap * c), miniLetterMaster.transform.localPosition.y, miniLetterMaster.transform.localPosition.z);
@@ -328,7 +328,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 choppPos = chopperMaster.transform.position;
 	    for(int c = 0; c < chopperBuffer.Length; c++)
 	    {
-		    chopperBuffer[c] = Instantiate(chopperMaster, new Vector3(choppPos.x - 9999f, choppPos.y, choppPos.z), chopperMaster.transform.rotation) as Chopper;
+		    chopperBuffer[c] = Instantiate(chopperMaster, new Vector3(choppPos.x - 9999f, choppPos.y, choppPos.z), chopperMaster.transform.rotation);
 	    }
     }
 
@@ -337,13 +337,13 @@ mysteryUfoFrames.Hide();
 	    Vector3 steamPos = steamMaster.transform.position;
 	    for(int c = 0; c < steamBuffer.Length; c++)
 	    {
-		    steamBuffer[c] = Instantiate(steamMaster, new Vector3(steamPos.x - 9999f, steamPos.y, steamPos.z), steamMaster.transform.rotation) as Steam;
+		    steamBuffer[c] = Instantiate(steamMaster, new Vector3(steamPos.x - 9999f, steamPos.y, steamPos.z), steamMaster.transform.rotation);
 		    steamBuffer[c].steamID = "S" + c;
 	    }
 	    Vector3 steamPipePos = steamPipeMaster.transform.position;
 	    for(int c = 0; c < steamPipeBuffer.Length; c++)
 	    {
-		    steamPipeBuffer[c] = Instantiate(steamPipeMaster, new Vector3(steamPipePos.x - 9999f, steamPipePos.y, steamPipePos.z), steamPipeMaster.transform.rotation) as SteamPipe;
+		    steamPipeBuffer[c] = Instantiate(steamPipeMaster, new Vector3(steamPipePos.x - 9999f, steamPipePos.y, steamPipePos.z), steamPipeMaster.transform.rotation);
 		    steamPipeBuffer[c].pipeID = "P" + c;
 	    }
     }
@@ -353,7 +353,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 boostPos = boostMaster.transform.position;
 	    for(int c = 0; c < boostBuffer.Length; c++)
 	    {
-		    boostBuffer[c] = Instantiate(boostMaster, new Vector3(boostPos.x - 9999f, boostPos.y, boostPos.z), boostMaster.transform.rotation) as Boost;
+		    boostBuffer[c] = Instantiate(boostMaster, new Vector3(boostPos.x - 9999f, boostPos.y, boostPos.z), boostMaster.transform.rotation);
 	    }
     }
 
@@ -362,7 +362,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 firePos = fireMaster.transform.position;
 	    for(int c = 0; c < fireBuffer.Length; c++)
 	    {
-		    fireBuffer[c] = Instantiate(fireMaster, new Vector3(firePos.x - 9999f, firePos.y, firePos.z), fireMaster.transform.rotation) as Fire;
+		    fireBuffer[c] = Instantiate(fireMaster, new Vector3(firePos.x - 9999f, firePos.y, firePos.z), fireMaster.transform.rotation);
 	    }
     }
 
@@ -371,7 +371,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 parkSharkPos = parkSharkMaster.transform.position;
 	    for(int c = 0; c < parkSharkBuffer.Length; c++)
 	    {
-		    parkSharkBuffer[c] = Instantiate(parkSharkMaster, new Vector3(parkSharkPos.x - 9999f, parkSharkPos.y, parkSharkPos.z), parkSharkMaster.transform.rotation) as ParkShark;
+		    parkSharkBuffer[c] = Instantiate(parkSharkMaster, new Vector3(parkSharkPos.x - 9999f, parkSharkPos.y, parkSharkPos.z), parkSharkMaster.transform.rotation);
 	    }
     }
 
@@ -380,7 +380,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 crocPos = crocMaster.transform.position;
 	    for(int c = 0; c < crocBuffer.Length; c++)
 	    {
-		    crocBuffer[c] = Instantiate(crocMaster, new Vector3(crocPos.x - 9999f, crocPos.y, crocPos.z), crocMaster.transform.rotation) as Croc;
+		    crocBuffer[c] = Instantiate(crocMaster, new Vector3(crocPos.x - 9999f, crocPos.y, crocPos.z), crocMaster.transform.rotation);
 	    }
     }
 
@@ -389,7 +389,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 catPos = catMaster.transform.position;
 	    for(int c = 0; c < catBuffer.Length; c++)
 	    {
-		    catBuffer[c] = Instantiate(catMaster, new Vector3(catPos.x - 9999f, catPos.y, catPos.z), catMaster.transform.rotation) as Cat;
+		    catBuffer[c] = Instantiate(catMaster, new Vector3(catPos.x - 9999f, catPos.y, catPos.z), catMaster.transform.rotation);
 	    }
     }
 
@@ -398,7 +398,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 spiderPos = spiderMaster.transform.position;
 	    for(int c = 0; c < spiderBuffer.Length; c++)
 	    {
-		    spiderBuffer[c] = Instantiate(spiderMaster, new Vector3(spiderPos.x - 9999f, spiderPos.y, spiderPos.z), spiderMaster.transform.rotation) as Spider;
+		    spiderBuffer[c] = Instantiate(spiderMaster, new Vector3(spiderPos.x - 9999f, spiderPos.y, spiderPos.z), spiderMaster.transform.rotation);
 	    }
     }
 
@@ -407,7 +407,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 squidPos = squidMaster.transform.position;
 	    for(int c = 0; c < squidBuffer.Length; c++)
 	    {
-		    squidBuffer[c] = Instantiate(squidMaster, new Vector3(squidPos.x - 9999f, squidPos.y, squidPos.z), squidMaster.transform.rotation) as Squid;
+		    squidBuffer[c] = Instantiate(squidMaster, new Vector3(squidPos.x - 9999f, squidPos.y, squidPos.z), squidMaster.transform.rotation);
 	    }
     }
 
@@ -416,7 +416,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 letterPos = letterMaster.transform.position;
 	    for(int c = 0; c < letterBuffer.Length; c++)
 	    {
-		    letterBuffer[c] = Instantiate(letterMaster, new Vector3(letterPos.x - 9999f, letterPos.y, letterPos.z), letterMaster.transform.rotation) as Letter;
+		    letterBuffer[c] = Instantiate(letterMaster, new Vector3(letterPos.x - 9999f, letterPos.y, letterPos.z), letterMaster.transform.rotation);
 	    }
     }
 
@@ -425,7 +425,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 snakePos = snakeMaster.transform.position;
 	    for(int c = 0; c < snakeBuffer.Length; c++)
 	    {
-		    snakeBuffer[c] = Instantiate(snakeMaster, new Vector3(snakePos.x - 9999f, snakePos.y, snakePos.z), snakeMaster.transform.rotation) as Snake;
+		    snakeBuffer[c] = Instantiate(snakeMaster, new Vector3(snakePos.x - 9999f, snakePos.y, snakePos.z), snakeMaster.transform.rotation);
 	    }
     }
 
@@ -434,7 +434,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 crabPos = crabMaster.transform.position;
 	    for(int c = 0; c < crabBuffer.Length; c++)
 	    {
-		    crabBuffer[c] = Instantiate(crabMaster, new Vector3(crabPos.x - 9999f, crabPos.y, crabPos.z), crabMaster.transform.rotation) as Crab;
+		    crabBuffer[c] = Instantiate(crabMaster, new Vector3(crabPos.x - 9999f, crabPos.y, crabPos.z), crabMaster.transform.rotation);
 	    }
     }
 
@@ -443,7 +443,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 flyPos = flyMaster.transform.position;
 	    for(int c = 0; c < flyBuffer.Length; c++)
 	    {
-		    flyBuffer[c] = Instantiate(flyMaster, new Vector3(flyPos.x - 9999f, flyPos.y, flyPos.z), flyMaster.transform.rotation) as Fly;
+		    flyBuffer[c] = Instantiate(flyMaster, new Vector3(flyPos.x - 9999f, flyPos.y, flyPos.z), flyMaster.transform.rotation);
 	    }
     }
 
@@ -452,7 +452,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 rafterPos = rafterMaster.transform.position;
 	    for(int c = 0; c < rafterPool.Length; c++)
 	    {
-		    rafterPool[c] = Instantiate(rafterMaster, new Vector3(rafterPos.x - 9999f, rafterPos.y, rafterPos.z), rafterMaster.transform.rotation) as Rafter;
+		    rafterPool[c] = Instantiate(rafterMaster, new Vector3(rafterPos.x - 9999f, rafterPos.y, rafterPos.z), rafterMaster.transform.rotation);
 	    }
     }
 
@@ -461,7 +461,7 @@ mysteryUfoFrames.Hide();
 	    Vector3 groundPos = groundCityFenceMaster.transform.position;
 	    for(int c = 0; c < groundSliceBuffer.Length; c++)
 	    {
-		    groundSliceBuffer[c] = Instantiate(groundCityFenceMaster, new Vector3(groundPos.x - 9999f, groundPos.y, groundPos.z), groundCityFenceMaster.transform.rotation) as Transform;
+		    groundSliceBuffer[c] = Instantiate(groundCityFenceMaster, new Vector3(groundPos.x - 9999f, groundPos.y, groundPos.z), groundCityFenceMaster.transform.rotation);
 	    }
     }
 
@@ -470,17 +470,17 @@ mysteryUfoFrames.Hide();
 	    Vector3 shortBuildingPos = shortBuildingSliceMaster.transform.position;
 	    for(int c = 0; c < shortBuildingPool.Length; c++)
 	    {
-		    shortBuildingPool[c] = Instantiate(shortBuildingSliceMaster, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMaster.transform.rotation) as Ground;
+		    shortBuildingPool[c] = Instantiate(shortBuildingSliceMaster, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMaster.transform.rotation);
 	    }
 	    shortBuildingPos = shortBuildingSliceMasterLHS.transform.position;
 	    for(int c = 0; c < shortBuildingPoolLHS.Length; c++)
 	    {
-		    shortBuildingPoolLHS[c] = Instantiate(shortBuildingSliceMasterLHS, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMasterLHS.transform.rotation) as Ground;
+		    shortBuildingPoolLHS[c] = Instantiate(shortBuildingSliceMasterLHS, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMasterLHS.transform.rotation);
 	    }
 	    shortBuildingPos = shortBuildingSliceMasterRHS.transform.position;
 	    for(int c = 0; c < shortBuildingPoolRHS.Length; c++)
 	    {
-		    shortBuildingPoolRHS[c] = Instantiate(shortBuildingSliceMasterRHS, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMasterRHS.transform.rotation) as Ground;
+		    shortBuildingPoolRHS[c] = Instantiate(shortBuildingSliceMasterRHS, new Vector3(shortBuildingPos.x - 9999f, shortBuildingPos.y, shortBuildingPos.z), shortBuildingSliceMasterRHS.transform.rotation);
 	    }
     }
 
@@ -489,17 +489,17 @@ mysteryUfoFrames.Hide();
 	    Vector3 buildingPos = groundBuildingSliceMaster.transform.position;
 	    for(int c = 0; c < groundPool.Length; c++)
 	    {
-		    groundPool[c] = Instantiate(groundBuildingSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), groundBuildingSliceMaster.transform.rotation) as Ground;
+		    groundPool[c] = Instantiate(groundBuildingSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), groundBuildingSliceMaster.transform.rotation);
 	    }
 	    buildingPos = groundBuildingSliceMasterLHS.transform.position;	
 	    for(int c = 0; c < groundPoolLHS.Length; c++)
 	    {
-		    groundPoolLHS[c] = Instantiate(groundBuildingSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), groundBuildingSliceMasterLHS.transform.rotation) as Ground;
+		    groundPoolLHS[c] = Instantiate(groundBuildingSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), groundBuildingSliceMasterLHS.transform.rotation);
 	    }
 	    buildingPos = groundBuildingSliceMasterRHS.transform.position;
 	    for(int c = 0; c < groundPoolRHS.Length; c++)
 	    {
-		    groundPoolRHS[c] = Instantiate(groundBuildingSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), groundBuildingSliceMasterRHS.transform.rotation) as Ground;
+		    groundPoolRHS[c] = Instantiate(groundBuildingSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), groundBuildingSliceMasterRHS.transform.rotation);
 	    }
     }
 
@@ -508,17 +508,17 @@ mysteryUfoFrames.Hide();
 	    Vector3 buildingPos = parkGroundSliceMaster.transform.position;
 	    for(int c = 0; c < parkGroundPool.Length; c++)
 	    {
-		    parkGroundPool[c] = Instantiate(parkGroundSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), parkGroundSliceMaster.transform.rotation) as Ground;
+		    parkGroundPool[c] = Instantiate(parkGroundSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), parkGroundSliceMaster.transform.rotation);
 	    }
 	    buildingPos = parkGroundSliceMasterLHS.transform.position;
 	    for(int c = 0; c < parkGroundPoolLHS.Length; c++)
 	    {
-		    parkGroundPoolLHS[c] = Instantiate(parkGroundSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), parkGroundSliceMasterLHS.transform.rotation) as Ground;
+		    parkGroundPoolLHS[c] = Instantiate(parkGroundSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), parkGroundSliceMasterLHS.transform.rotation);
 	    }
 	    buildingPos = parkGroundSliceMasterRHS.transform.position;
 	    for(int c = 0; c < parkGroundPoolRHS.Length; c++)
 	    {
-		    parkGroundPoolRHS[c] = Instantiate(parkGroundSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), parkGroundSliceMasterRHS.transform.rotation) as Ground;
+		    parkGroundPoolRHS[c] = Instantiate(parkGroundSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), parkGroundSliceMasterRHS.transform.rotation);
 	    }
     }
 
@@ -527,17 +527,17 @@ mysteryUfoFrames.Hide();
 	    Vector3 buildingPos = lakeGroundSliceMaster.transform.position;
 	    for(int c = 0; c < lakeGroundPool.Length; c++)
 	    {
-		    lakeGroundPool[c] = Instantiate(lakeGroundSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), lakeGroundSliceMaster.transform.rotation) as Ground;
+		    lakeGroundPool[c] = Instantiate(lakeGroundSliceMaster, new Vector3(buildingPos.x - 9999f, buildingPos.y, buildingPos.z), lakeGroundSliceMaster.transform.rotation);
 	    }
 	    buildingPos = lakeGroundSliceMasterLHS.transform.position;
 	    for(int c = 0; c < lakeGroundPoolLHS.Length; c++)
 	    {
-		    lakeGroundPoolLHS[c] = Instantiate(lakeGroundSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), lakeGroundSliceMasterLHS.transform.rotation) as Ground;
+		    lakeGroundPoolLHS[c] = Instantiate(lakeGroundSliceMasterLHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), lakeGroundSliceMasterLHS.transform.rotation);
 	    }
 	    buildingPos = lakeGroundSliceMasterRHS.transform.position;
 	    for(int c = 0; c < lakeGroundPoolRHS.Length; c++)
 	    {
-		    lakeGroundPoolRHS[c] = Instantiate(lakeGroundSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), lakeGroundSliceMasterRHS.transform.rotation) as Ground;
+		    lakeGroundPoolRHS[c] = Instantiate(lakeGroundSliceMasterRHS, new Vector3(buildingPos.x, buildingPos.y, buildingPos.z), lakeGroundSliceMasterRHS.transform.rotation);
 	    }
     }
 
