@@ -219,8 +219,7 @@ public partial class GamePlay : MonoBehaviour
             }
             deathCause = "hit_croc";
             Debug.Log("DYING ON CROC HERE");
-            bool isCrocDeadlyBite2 = true;
-            TellCrocIfCanEatPlayer(isCrocDeadlyBite2, true);
+            TellCrocIfCanEatPlayer(true, true);
             OnPlayerDeath();
             return false;
         }
