@@ -635,13 +635,13 @@ public partial class GamePlay : MonoBehaviour
                 OnButtonDown(gameOverShopButton);
 
                 VideoSharingManager.StopRecording();
-                ToScene(3);
+                ToScene(GamePlay.Scenes.SHOP);
             }
             else if (Helpers.CheckButtonHits(gameOverMenuButton))
             {
                 OnButtonDown(gameOverMenuButton);
 
-                ToScene(1);
+                ToScene(GamePlay.Scenes.MAIN_MENU);
             }
             else if (Helpers.CheckButtonHits(gameOverOkButton))
             {
@@ -1159,7 +1159,7 @@ public partial class GamePlay : MonoBehaviour
         if (!jumping)
             return;
 
-        if (currentScore == 1 && moveVelocity.y <= 4.8999999999999995)
+        if (currentScore == 1 && moveVelocity.y <= 4.9)
         {
             ShowPopup(Popup.Chopper);
 
