@@ -24,7 +24,7 @@ public class Fly : MonoBehaviour
 		magnet = true;
 	}
 	
-	public bool GeIsMagnet()
+	public bool GetIsMagnet()
 	{
 		return magnet;
 	}

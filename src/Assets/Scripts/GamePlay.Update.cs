@@ -604,7 +604,7 @@ public partial class GamePlay : MonoBehaviour
         for (int i = 0; i < flyBuffer.Length; i++)
         {
             flyPos = flyBuffer[i].transform.position;
-            if (!flyBuffer[i].GeIsMagnet() && Vector3.Distance(flyPos, frogPos) < minFlyMagnetDistance)
+            if (!flyBuffer[i].GetIsMagnet() && Vector3.Distance(flyPos, frogPos) < minFlyMagnetDistance)
             {
                 flyBuffer[i].BeginMagnetToFrog(thePlayerScript);
             }
