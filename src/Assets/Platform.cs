@@ -14,8 +14,6 @@ public class Platform : MonoBehaviour
 
     protected bool lockedToPlatform = false;
 
-    private string blah = string.Empty;
-
     
     // ==============================================
     // Public Virtual Functions
