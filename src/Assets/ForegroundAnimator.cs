@@ -3,7 +3,7 @@ using UnityEngine;
 public class ForegroundAnimator : MonoBehaviour 
 {
 	const float windowTransitionTime = 0.25f;
-	const float halfFadeValue = windowTransitionTime;
+	const float halfFadeValue = 0.25f;
 	const float offScaleAmnt = 1.1f;
 
 	public Transform windowsGroup;
