@@ -467,7 +467,7 @@ public partial class GamePlay : MonoBehaviour {
 	//buying the frog on sale
 	public Transform popupIapLoadingScreen;
 	bool showingLoadingScreen;
-	ticker showingLoadingScreenTimer = new ticker(60f); // 1 minute timeout on loading screen
+	ticker showingLoadingScreenTimer = new ticker(GlobalSettings.loadingScreenTimeout); // 1 minute timeout on loading screen
 	const string hideLoadingScreenButtonText = "Done";
 	int? frogNumToPurchase;
 	string purchaseIdentifier;

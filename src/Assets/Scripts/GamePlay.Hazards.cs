@@ -135,9 +135,9 @@ public partial class GamePlay : MonoBehaviour
     {
         // Get ref pos
         float xPos = currentBackplaneStartingPosition[panelNum, layerNum] - newScrollPos;
-        if (xPos <= -13.9f)
+        if (xPos <= -backplaneWidth)
         {
-            float moveAmount = 27.8f;
+            float moveAmount = backplaneWidth * 2;
             xPos += moveAmount;
             currentBackplaneStartingPosition[panelNum, layerNum] += moveAmount;
         }

@@ -491,7 +491,7 @@ public partial class GamePlay : MonoBehaviour {
 		
 		float catchFlyTimeMultiplier;
 		if( !GlobalSettings.FrogHasAltCatchFlyTime( currentFrogNum, out catchFlyTimeMultiplier ) ) {
-			catchFlyTimeMultiplier = 0.2f;
+			catchFlyTimeMultiplier = PlayerScript.defaultCatchFlyTime;
 		}
 		thePlayerScript.SetCatchFlyTime( catchFlyTimeMultiplier );
 		

@@ -749,7 +749,7 @@ public class PlayerScript : MonoBehaviour
 					wasEatenBySharkWhileGrounded = true;
 						
 					// frogs above this height are treated as being on the wall rather than in the water
-					if (transform.position.y > -0.85f)
+					if (transform.position.y > ParkShark.groundRange)
 						wasEatenBySharkWhileOnWall = true;
 				}
 
