@@ -107,12 +107,12 @@ public class Croc : EnemyChaser
 		case State.ChasingNear:
 			if (GlobalSettings.playerAlive) {
 				// Check vertical position of player;
-				float percentOfSomething = yPositionRange.ToPercent01 (thePlayer.position.y + playerOffsetY);
+				float playerPercent = yPositionRange.ToPercent01 (thePlayer.position.y + playerOffsetY);
 				bool clampedAtMax;
 				bool clampedAtMin;
 				float currentPercent = yPositionRange.ToPercent01 (transform.position.y, out clampedAtMax, out clampedAtMin);
 
-				float percentDifference = (percentOfSomething - currentPercent);
+				float percentDifference = (playerPercent - currentPercent);
 				bool needToGoDown;
 				percentDifference = HelpMath.Abs (percentDifference, out needToGoDown);
 				if ((clampedAtMax && needToGoDown) || (clampedAtMin && !needToGoDown)) {
