@@ -167,7 +167,6 @@ public partial class GamePlay : MonoBehaviour {
 	public float crabYOffset = -2.1f;
 	public float crocYOffset = 2.6f;
 	public float squidYOffset = 0.5f;
-	public float spearYOffset = 1.0f;
 	#endregion
 
 	#region Movement: jump, parachute, flap, swim
@@ -468,7 +467,7 @@ public partial class GamePlay : MonoBehaviour {
 	//buying the frog on sale
 	public Transform popupIapLoadingScreen;
 	bool showingLoadingScreen;
-	ticker showingLoadingScreenTimer = new ticker(60f); // 1 minute timeout on loading screen
+	ticker showingLoadingScreenTimer = new ticker(GlobalSettings.loadingScreenTimeout); // 1 minute timeout on loading screen
 	const string hideLoadingScreenButtonText = "Done";
 	int? frogNumToPurchase;
 	string purchaseIdentifier;

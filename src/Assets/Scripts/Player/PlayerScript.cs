@@ -317,7 +317,7 @@ public class PlayerScript : MonoBehaviour
 		int? currentAlternateNumber;
 		bool canPlayIfPlayerIsDead;
 
-		public SoundEffectType(int? startingNumber, bool canPlayerAfterDeath, AudioSource[] audioSources, SoundData[] audioData = null)
+		public SoundEffectType(int? startingNumber, bool canPlayAfterDeath, AudioSource[] audioSources, SoundData[] audioData = null)
 		{
 			bool usingData = (audioData != null && audioData.Length > 0);
 
@@ -348,7 +348,7 @@ public class PlayerScript : MonoBehaviour
 			}
 
 			currentNumber = startingNumber;
-			canPlayIfPlayerIsDead = canPlayerAfterDeath;
+			canPlayIfPlayerIsDead = canPlayAfterDeath;
 		}
 
 		public void SetCurrent(int? newCurrentNumber)
@@ -749,7 +749,7 @@ public class PlayerScript : MonoBehaviour
 					wasEatenBySharkWhileGrounded = true;
 						
 					// frogs above this height are treated as being on the wall rather than in the water
-					if (transform.position.y > -0.85f)
+					if (transform.position.y > ParkShark.groundRange)
 						wasEatenBySharkWhileOnWall = true;
 				}
 

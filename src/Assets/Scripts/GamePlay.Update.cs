@@ -87,7 +87,7 @@ public partial class GamePlay : MonoBehaviour
                     parkMode = false;
                     lastWasUpDownPlatform = false;
                 }
-                else if (Random.Range(0, scoreNeededToSeeXeno) >= 5 && !shortBuildingMode)
+                else if (Random.Range(0, 10) >= 5 && !shortBuildingMode)
                 {
                     if (parksInARowCounter < 2) // fits into the park requirement
                     {
@@ -132,15 +132,15 @@ public partial class GamePlay : MonoBehaviour
                     }
                     else if (currentScore < 50)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 13);
+                        groundSegmentsLength = Random.Range(10, 13);
                     }
                     else if (currentScore < 100)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 15);
+                        groundSegmentsLength = Random.Range(10, 15);
                     }
                     else if (currentScore < 150)
                     {
-                        groundSegmentsLength = Random.Range(scoreNeededToSeeXeno, 22);
+                        groundSegmentsLength = Random.Range(10, 22);
                     }
                     else
                     {
@@ -226,7 +226,7 @@ public partial class GamePlay : MonoBehaviour
 
     private float GetRandomPlatformYPos()
     {
-        float randomYPos = Random.Range(0, scoreNeededToSeeXeno);
+        float randomYPos = Random.Range(0, 10);
         return randomYPos / 10.0f;
     }
 
@@ -604,7 +604,7 @@ public partial class GamePlay : MonoBehaviour
         for (int i = 0; i < flyBuffer.Length; i++)
         {
             flyPos = flyBuffer[i].transform.position;
-            if (!flyBuffer[i].GeIsMagnet() && Vector3.Distance(flyPos, frogPos) < minFlyMagnetDistance)
+            if (!flyBuffer[i].GetIsMagnet() && Vector3.Distance(flyPos, frogPos) < minFlyMagnetDistance)
             {
                 flyBuffer[i].BeginMagnetToFrog(thePlayerScript);
             }
@@ -635,13 +635,13 @@ public partial class GamePlay : MonoBehaviour
                 OnButtonDown(gameOverShopButton);
 
                 VideoSharingManager.StopRecording();
-                ToScene(3);
+                ToScene(GamePlay.Scenes.SHOP);
             }
             else if (Helpers.CheckButtonHits(gameOverMenuButton))
             {
                 OnButtonDown(gameOverMenuButton);
 
-                ToScene(1);
+                ToScene(GamePlay.Scenes.MAIN_MENU);
             }
             else if (Helpers.CheckButtonHits(gameOverOkButton))
             {
@@ -1159,7 +1159,7 @@ public partial class GamePlay : MonoBehaviour
         if (!jumping)
             return;
 
-        if (currentScore == 1 && moveVelocity.y <= 4.8999999999999995)
+        if (currentScore == 1 && moveVelocity.y <= 4.9)
         {
             ShowPopup(Popup.Chopper);
 

@@ -135,9 +135,9 @@ public partial class GamePlay : MonoBehaviour
     {
         // Get ref pos
         float xPos = currentBackplaneStartingPosition[panelNum, layerNum] - newScrollPos;
-        if (xPos <= -13.9f)
+        if (xPos <= -backplaneWidth)
         {
-            float moveAmount = 27.8f;
+            float moveAmount = backplaneWidth * 2;
             xPos += moveAmount;
             currentBackplaneStartingPosition[panelNum, layerNum] += moveAmount;
         }
@@ -202,12 +202,12 @@ public partial class GamePlay : MonoBehaviour
             if (PlayerSurvived(AttackType.Croc))
             {
                 bool isCrocDeadlyBite = false;
-                bool playerHasVikingHelmet = true;
+                bool crocCanEatPlayer = true;
                 if (thePlayerScript.IsCrocProof())
                 {
-                    playerHasVikingHelmet = false;
+                    crocCanEatPlayer = false;
                 }
-                TellCrocIfCanEatPlayer(isCrocDeadlyBite, playerHasVikingHelmet);
+                TellCrocIfCanEatPlayer(isCrocDeadlyBite, crocCanEatPlayer);
                 if (showingScubaInCroc)
                 {
                     if (thePlayerScript.IsCrocProof() && GlobalSettings.IsFrogUnowned(scubaNumber))
@@ -219,8 +219,7 @@ public partial class GamePlay : MonoBehaviour
             }
             deathCause = "hit_croc";
             Debug.Log("DYING ON CROC HERE");
-            bool isCrocDeadlyBite2 = true;
-            TellCrocIfCanEatPlayer(isCrocDeadlyBite2, true);
+            TellCrocIfCanEatPlayer(true, true);
             OnPlayerDeath();
             return false;
         }
@@ -621,7 +620,7 @@ public partial class GamePlay : MonoBehaviour
             Debug.Log("BEFORE:gemsToShowAsSmall:" + gemsToShowAsSmall);
             if (gemsToShowAsSmall > 1)
             {
-                Transform newGemSmall = (Transform)Instantiate(gemIconSmall);
+                Transform newGemSmall = Instantiate(gemIconSmall);
                 float newGemXPos = gemIconSmall.transform.position.x + ((gemsToShowAsSmall - 1) * gemSmallIconGap);
 
                 Debug.Log("^^^^^^^^^^^^^^gemsToShowAsSmall:" + gemsToShowAsSmall + "^^^^^^^^^^^^^^^^^^^^ newGemXPos:" + newGemXPos + " gemIconSmall.transform.position.x:" + gemIconSmall.transform.position.x);
